@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using EZ_B;
 using EZ_Builder.UC;
+using EZ_Builder.Config.v1;
 using System.Text;
 using System.Net;
 using System.Globalization;
@@ -219,7 +220,7 @@ namespace EZ_Builder
 
                         // Examples are stored as byte arrays and decoded as ASCII text before
                         // parsing.
-                        Configuration c = ConfigurationTools.LoadConfigurationString(ASCIIEncoding.ASCII.GetString((byte[])wpEnumerator.Value));
+                        Configuration c = ConfigurationTools.DeserializeConfiguration(ASCIIEncoding.ASCII.GetString((byte[])wpEnumerator.Value));
                         // The made-up name "Example - <key>.ezb" becomes _filename and appears in
                         // the title.
                         setupProject(c, "Example - " + sampleName + ".ezb");
@@ -510,7 +511,7 @@ namespace EZ_Builder
 
         private void setupProject(string filename)
         {
-            Configuration c = ConfigurationTools.LoadConfiguration(filename);
+            Configuration c = ConfigurationTools.LoadConfigurationFile(filename);
             setupProject(c, filename);
         }
 
@@ -1289,7 +1290,7 @@ namespace EZ_Builder
             UC.FormADCRead f = new UC.FormADCRead(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = "Read ADC}";
+            cf.Title = "Read ADC {0}";
             f.Configuration = cf;
 
             f.StartPosition = FormStartPosition.WindowsDefaultLocation;
@@ -2354,7 +2355,7 @@ namespace EZ_Builder
             {
                 newProject();
 
-                Configuration c = ConfigurationTools.LoadConfigurationFromText(f.GetContent);
+                Configuration c = ConfigurationTools.DeserializeConfiguration(f.GetContent);
 
                 setupProject(c, string.Empty);
 

@@ -1,6 +1,7 @@
 namespace EZ_Builder.UC
 {
     using EZ_B;
+    using EZ_Builder.Config.v1;
     using System;
     using System.ComponentModel;
     using System.Drawing;

@@ -4,6 +4,7 @@ namespace EZ_Builder.UC
     using System.Collections.Generic;
     using System.Windows.Forms;
     using EZ_B;
+    using EZ_Builder.Config.v1;
     using EZ_B.Classes;
 
 

@@ -33,7 +33,77 @@ namespace EZ_Builder.Config.v1
         {
             HC_SR04
         }
-        public ConfigurationFormV2.FormTypeEnum FormType;
+        public enum FormTypeEnum
+        {
+            NONE,
+            Servo_Vertical,
+            Servo_Horizontal,
+            Servo_Modified,
+            ModifiedServoMovementPanel,
+            Debug,
+            Connection,
+            SetDigital,
+            ReadDigital,
+            ReadADC,
+            SharpRadarScan,
+            Script,
+            ADCMeter,
+            ADCGraph,
+            CameraDevice,
+            CameraSnapshot,
+            Ping,
+            PingRadar,
+            SharpCollision,
+            PingCollision,
+            Notes,
+            BoardImage,
+            HBridgeMovementPanel,
+            Tone,
+            VoiceRecognition,
+            RoombaMovementPanel,
+            RoombaTone,
+            Joystick,
+            BlinkM,
+            Soundboard,
+            MP3Trigger,
+            SpeechSynthesis,
+            PersonalityGenerator,
+            MovementScript,
+            HTTPServer,
+            FloorMap,
+            SoundScript,
+            MultipleServo,
+            SoundServo,
+            SoundMovement,
+            ScriptConsole,
+            Benchmark,
+            DesktopSize,
+            ServoAutoRelease,
+            SureDualAxisCompass,
+            BV4615,
+            BV4113,
+            FingerPad,
+            Recorder,
+            WiiRemote,
+            MMA7455,
+            SpeechSettings,
+            RelativeServo,
+            TCPClients,
+            ARDroneMovementPanel,
+            BrookstoneRoverMovementPanel,
+            MovementPad,
+            PWM,
+            TouchMap,
+            VBScript,
+            CSharpScript,
+            Vuzix,
+            MyRobots,
+            RoboyMovementPanel,
+            AutoPosition,
+            ServoSpeed,
+            DroneCollision
+        }
+        public FormTypeEnum FormType;
         public string Title = string.Empty;
         public int EZBIndex;
         /// <summary>
@@ -304,6 +374,15 @@ namespace EZ_Builder.Config.v1
         public double MyRobots_Latitude;
         public string MyRobots_APIKey = string.Empty;
         public AutoPositionConfig AutoPositionConfig = new AutoPositionConfig();
+        /// <summary>
+        /// The ten servo ports, L1..L5 then R1..R5, and the frames they walk through. The options
+        /// dialog needs ten ports and at least one frame.
+        /// </summary>
+        public AutoPositionConfig Roboy = new AutoPositionConfig()
+        {
+            Servos = new Servo.ServoPortEnum[] { Servo.ServoPortEnum.D0, Servo.ServoPortEnum.D1, Servo.ServoPortEnum.D2, Servo.ServoPortEnum.D3, Servo.ServoPortEnum.D4, Servo.ServoPortEnum.D5, Servo.ServoPortEnum.D6, Servo.ServoPortEnum.D7, Servo.ServoPortEnum.D8, Servo.ServoPortEnum.D9 },
+            Frames = new AutoPositionConfigFrame[] { new AutoPositionConfigFrame("Stop", false, new int[] { 50, 50, 50, 50, 50, 50, 50, 50, 50, 50 }) }
+        };
         public byte[] AutoPositionImage = new byte[] { };
         public Point[] AutoPositionControlPoints = new Point[] { };
         public string GPSPortName = string.Empty;
@@ -398,6 +477,21 @@ namespace EZ_Builder.Config.v1
         }
     }
     [Serializable()]
+    public class ConfigurationBV4615
+    {
+        public int Code;
+        public string Command = string.Empty;
+        public ConfigurationBV4615()
+        {
+
+        }
+        public ConfigurationBV4615(int code, string command)
+        {
+            this.Code = code;
+            this.Command = command;
+        }
+    }
+    [Serializable()]
     public class ConfigurationTwitterRecognition
     {
         public string Phrase = string.Empty;
@@ -444,6 +538,19 @@ namespace EZ_Builder.Config.v1
             this.Description = description;
             this.Values = values;
         }
+    }
+    /// <summary>
+    /// A whole project: every window's settings and the main window's size and wallpaper.
+    /// </summary>
+    [Serializable()]
+    public class Configuration
+    {
+        public ConfigurationForm[] ConfigurationFormList = new ConfigurationForm[] { };
+        public int Width;
+        public int Height;
+        public bool IsMaximized;
+        public string WallPaperName = string.Empty;
+        public string EZVersion = string.Empty;
     }
     [Serializable()]
     public sealed class ConfigurationTools
@@ -492,6 +599,27 @@ namespace EZ_Builder.Config.v1
             // missing file throws FileNotFoundException before any parsing starts.
             string xml = System.IO.File.ReadAllText(filename);
             return DeserializeConfiguration(xml);
+        }
+
+        /// <summary>
+        /// The project as XML text, as DeserializeConfiguration reads it
+        /// </summary>
+        public static string GetConfigurationXML(Configuration c)
+        {
+            System.Xml.Serialization.XmlSerializer ser = new System.Xml.Serialization.XmlSerializer(typeof(Configuration));
+            using (System.IO.StringWriter sw = new System.IO.StringWriter())
+            {
+                ser.Serialize(sw, c);
+                return sw.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Writes the project to an XML file
+        /// </summary>
+        public static void SaveConfiguration(Configuration c, string filename)
+        {
+            System.IO.File.WriteAllText(filename, GetConfigurationXML(c));
         }
         #endregion
     }

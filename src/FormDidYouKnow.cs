@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace EZ_Builder
+{
+    public class FormDidYouKnow : Form
+    {
+    }
+}

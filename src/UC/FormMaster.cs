@@ -1,0 +1,176 @@
+namespace EZ_Builder.UC
+{
+    using System;
+    using System.Collections;
+    using System.Drawing;
+    using System.Windows.Forms;
+    using EZ_B;
+    using EZ_Builder.Config.v1;
+
+    /// <summary>
+    /// Base of every control window. The window's settings live in _cf; Configuration reads them
+    /// through GetConfiguration and applies them through SetConfiguration. F1 opens the online help
+    /// page of HelpID.
+    /// </summary>
+    public class FormMaster : Form
+    {
+        protected ConfigurationForm _cf = new ConfigurationForm();
+        protected EZB[] _ezbs;
+        public int HelpID;
+
+        public FormMaster()
+        {
+            this.HelpRequested += new HelpEventHandler(this.FormMaster_HelpRequested);
+        }
+
+        public FormMaster(EZB[] ezbs)
+            : this()
+        {
+            this._ezbs = ezbs;
+        }
+
+        public ConfigurationForm Configuration
+        {
+            get
+            {
+                return this.GetConfiguration();
+            }
+            set
+            {
+                this.SetConfiguration(value);
+            }
+        }
+
+        /// <summary>The board chosen by the window's EZBIndex.</summary>
+        protected EZB EZB
+        {
+            get
+            {
+                return this._ezbs[this._cf.EZBIndex];
+            }
+        }
+
+        /// <summary>Stores the window's place. Subclasses set their FormType after calling it.</summary>
+        public virtual ConfigurationForm GetConfiguration()
+        {
+            this._cf.TopLocation = base.Top;
+            this._cf.LeftLocation = base.Left;
+            this._cf.Width = base.Width;
+            this._cf.Height = base.Height;
+            return this._cf;
+        }
+
+        /// <summary>Takes the title and, when one is stored, the saved place.</summary>
+        public virtual void SetConfiguration(ConfigurationForm cf)
+        {
+            this._cf = cf;
+            this.Text = cf.Title;
+            this.StartPosition = FormStartPosition.Manual;
+            this.Location = new Point(cf.LeftLocation, cf.TopLocation);
+            if (cf.Width > 0 && cf.Height > 0)
+                this.Size = new Size(cf.Width, cf.Height);
+        }
+
+        public virtual void SendCommand(Constants.WindowControlCommands controlCommand)
+        {
+            MessageBox.Show(string.Format("{0} does not answer {1}", this.Text, controlCommand));
+        }
+
+        /// <summary>Runs an action on the window's thread; board events may come from any thread.</summary>
+        protected void UI(Action action)
+        {
+            if (this.IsDisposed)
+                return;
+            if (this.InvokeRequired)
+                this.BeginInvoke(action);
+            else
+                action();
+        }
+
+        private void FormMaster_HelpRequested(object sender, HelpEventArgs hlpevent)
+        {
+            hlpevent.Handled = true;
+            try
+            {
+                Help.ShowHelp(this, "http://www.vendor.example/EZ-Builder/Help.aspx?id=" + this.HelpID);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
+
+        #region Layout helpers shared by the windows
+
+        protected Label AddLabel(string text, int x, int y)
+        {
+            Label l = new Label();
+            l.Text = text;
+            l.AutoSize = true;
+            l.Location = new Point(x, y + 3);
+            this.Controls.Add(l);
+            return l;
+        }
+
+        protected Button AddButton(string text, int x, int y, EventHandler click)
+        {
+            Button b = new Button();
+            b.Text = text;
+            b.Location = new Point(x, y);
+            b.Size = new Size(Math.Max(75, TextRenderer.MeasureText(text, b.Font).Width + 12), 23);
+            b.UseVisualStyleBackColor = true;
+            b.Click += click;
+            this.Controls.Add(b);
+            return b;
+        }
+
+        protected ComboBox AddCombo(int x, int y, int width, IEnumerable items, EventHandler changed)
+        {
+            ComboBox c = new ComboBox();
+            c.DropDownStyle = ComboBoxStyle.DropDownList;
+            c.Location = new Point(x, y);
+            c.Width = width;
+            foreach (object o in items)
+                c.Items.Add(o);
+            if (changed != null)
+                c.SelectedIndexChanged += changed;
+            this.Controls.Add(c);
+            return c;
+        }
+
+        /// <summary>A list of the five boards that sets EZBIndex.</summary>
+        protected ComboBox AddBoardCombo(int x, int y)
+        {
+            ComboBox c = this.AddCombo(x, y, 40, new int[] { 0, 1, 2, 3, 4 }, null);
+            c.SelectedIndexChanged += delegate { this._cf.EZBIndex = c.SelectedIndex; };
+            return c;
+        }
+
+        protected NumericUpDown AddNumber(int x, int y, decimal min, decimal max, EventHandler changed)
+        {
+            NumericUpDown n = new NumericUpDown();
+            n.Location = new Point(x, y);
+            n.Width = 60;
+            n.Minimum = min;
+            n.Maximum = max;
+            if (changed != null)
+                n.ValueChanged += changed;
+            this.Controls.Add(n);
+            return n;
+        }
+
+        protected CheckBox AddCheck(string text, int x, int y, EventHandler changed)
+        {
+            CheckBox c = new CheckBox();
+            c.Text = text;
+            c.AutoSize = true;
+            c.Location = new Point(x, y);
+            if (changed != null)
+                c.CheckedChanged += changed;
+            this.Controls.Add(c);
+            return c;
+        }
+
+        #endregion
+    }
+}

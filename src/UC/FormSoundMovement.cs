@@ -1,0 +1,20 @@
+namespace EZ_Builder.UC
+{
+    using EZ_B;
+    using EZ_Builder.Config.v1;
+
+    public class FormSoundMovement : FormMaster
+    {
+        public FormSoundMovement(EZB[] ezb)
+            : base(ezb)
+        {
+        }
+
+        public override ConfigurationForm GetConfiguration()
+        {
+            base.GetConfiguration();
+            this._cf.FormType = ConfigurationForm.FormTypeEnum.SoundMovement;
+            return this._cf;
+        }
+    }
+}
