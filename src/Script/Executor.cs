@@ -39,5 +39,15 @@ namespace EZ_Builder.Script
         public void Stop()
         {
         }
+
+        static readonly Random _random = new Random();
+
+        /// <summary>Plays count random notes of noteLength ms each on a speaker on the digital port.</summary>
+        public static void PlayRandomNotes(EZB ezb, Digital.DigitalPortEnum digitalPort, int noteLength, int count)
+        {
+            Array notes = Enum.GetValues(typeof(Tone.NotesEnum));
+            for (int i = 0; i < count; i++)
+                ezb.Tone.PlayNote(digitalPort, (Tone.NotesEnum)notes.GetValue(_random.Next(notes.Length)), noteLength);
+        }
     }
 }

@@ -87,6 +87,18 @@ namespace EZ_Builder.UC
                 action();
         }
 
+        /// <summary>
+        /// The servo position for a fraction 0..1 of the range min..max; invert runs it from max to
+        /// min. Fractions outside 0..1 are held at the ends of the range.
+        /// </summary>
+        public static int ServoPosition(double fraction, int min, int max, bool invert)
+        {
+            fraction = Math.Max(0, Math.Min(1, fraction));
+            if (invert)
+                fraction = 1 - fraction;
+            return (int)Math.Round(min + fraction * (max - min));
+        }
+
         private void FormMaster_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
             hlpevent.Handled = true;
