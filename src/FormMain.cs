@@ -2132,9 +2132,9 @@ namespace EZ_Builder
             UC.FormRecorder f = new UC.FormRecorder(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
+            cf.Title = string.Format("Recorder", new object[] { });
             f.Configuration = cf;
 
-            cf.Title = string.Format("Recorder", new object[] { });
             f.MdiParent = (this.IsMdiContainer) ? this : null;
 
             f.Show();
@@ -2146,9 +2146,9 @@ namespace EZ_Builder
             UC.FormWiiRemote f = new UC.FormWiiRemote(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
+            cf.Title = string.Format("Wii Remote", new object[] { });
             f.Configuration = cf;
 
-            cf.Title = string.Format("Wii Remote", new object[] { });
             f.MdiParent = (this.IsMdiContainer) ? this : null;
 
             f.Show();

@@ -99,6 +99,80 @@ namespace EZ_Builder.UC
             return (int)Math.Round(min + fraction * (max - min));
         }
 
+        /// <summary>
+        /// THE collision rule: while the board moves toward the sensor's side, a distance under the
+        /// limit stops, reverses or turns it as action says. Returns true when it acted.
+        /// </summary>
+        public static bool AvoidCollision(EZB ezb, Movement.MovementDirectionEnum toward, int distance, int limit, Constants.SensorMovementTypeEnum action)
+        {
+            if (ezb.Movement.CurrentDirection != toward || distance >= limit)
+                return false;
+            Movement.MovementDirectionEnum[] go = { Movement.MovementDirectionEnum.Stop, Movement.MovementDirectionEnum.Reverse, Movement.MovementDirectionEnum.Left, Movement.MovementDirectionEnum.Right };
+            ezb.Movement.Go(go[(int)action], action == Constants.SensorMovementTypeEnum.Stop ? (byte)0 : ezb.Movement.CurrentSpeed);
+            return true;
+        }
+
+        /// <summary>A Sharp IR reading (0-255, higher is nearer) as a ping-like distance 0-255.</summary>
+        public static int SharpIRDistance(int adcValue)
+        {
+            return HC_SR04.MAX_VALUE - adcValue;
+        }
+
+        /// <summary>
+        /// The I2C windows' device address: I2CAddress read as hex, the way the devices' data
+        /// sheets give it ("10" is 0x10, "0x09" may be typed).
+        /// </summary>
+        protected byte I2CAddress
+        {
+            get
+            {
+                return Convert.ToByte(this._cf.I2CAddress.Trim(), 16);
+            }
+        }
+
+        /// <summary>Runs an I2C exchange on the window's board; status shows why it could not.</summary>
+        protected void RunI2C(Label status, Action exchange)
+        {
+            if (!this.EZB.IsConnected)
+                status.Text = "Not connected";
+            else
+                try
+                {
+                    exchange();
+                }
+                catch (Exception ex)
+                {
+                    status.Text = ex.Message;
+                }
+        }
+
+        /// <summary>A labelled text box that edits I2CAddress.</summary>
+        protected TextBox AddI2CAddressBox(int x, int y)
+        {
+            this.AddLabel("I2C address (hex):", x, y);
+            TextBox t = new TextBox();
+            t.Location = new Point(x + 108, y);
+            t.Width = 40;
+            t.TextChanged += delegate { this._cf.I2CAddress = t.Text; };
+            this.Controls.Add(t);
+            return t;
+        }
+
+        /// <summary>An editable table of the given columns; changed runs after each edit or deleted row.</summary>
+        protected DataGridView AddGrid(int x, int y, int width, int height, EventHandler changed, params string[] columns)
+        {
+            DataGridView g = new DataGridView();
+            g.Location = new Point(x, y);
+            g.Size = new Size(width, height);
+            g.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            foreach (string c in columns)
+                g.Columns.Add(c, c);
+            g.CellEndEdit += delegate { changed(g, EventArgs.Empty); };
+            g.UserDeletedRow += delegate { changed(g, EventArgs.Empty); };
+            this.Controls.Add(g);
+            return g;
+        }
+
         private void FormMaster_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
             hlpevent.Handled = true;

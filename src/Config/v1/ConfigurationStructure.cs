@@ -528,7 +528,11 @@ namespace EZ_Builder.Config.v1
     {
         public Servo.ServoPortEnum ServoPort = Servo.ServoPortEnum.Not_Set;
         public string Description = string.Empty;
+        [System.Xml.Serialization.XmlIgnore]
         public KeyValuePair<int, byte>[] Values = new KeyValuePair<int, byte>[] { };
+        /// <summary>Values as XmlSerializer keeps them (it cannot write KeyValuePair): X the time in ms, Y the position.</summary>
+        [System.Xml.Serialization.XmlArray("Values")]
+        public Point[] ValuesXml { get { return Values.Select(v => new Point(v.Key, v.Value)).ToArray(); } set { Values = value.Select(p => new KeyValuePair<int, byte>(p.X, (byte)p.Y)).ToArray(); } }
         public ConfigurationSoundScript()
         {
         }
