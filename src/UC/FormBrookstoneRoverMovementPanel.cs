@@ -21,7 +21,7 @@ namespace EZ_Builder.UC
             this.InitializeComponent();
         }
 
-        private void Move(Movement.MovementDirectionEnum direction, byte speed)
+        private void Movement_OnMovement(Movement.MovementDirectionEnum direction, byte speed)
         {
             BrookstoneRover rover = this._rover;
             if (rover == null)
@@ -70,7 +70,7 @@ namespace EZ_Builder.UC
 
         private void InitializeComponent()
         {
-            this._panel = new MovementPanel(this, this._ezbs, this.Move);
+            this._panel = new MovementPanel(this, this._ezbs, this.Movement_OnMovement);
             this.btnConnect = this.AddButton("Connect", 172, 140, this.btnConnect_Click);
             this.ClientSize = new System.Drawing.Size(260, MovementPanel.BOTTOM);
             this.FormClosed += delegate

@@ -23,7 +23,7 @@ namespace EZ_Builder.UC
             this.InitializeComponent();
         }
 
-        private void Move(Movement.MovementDirectionEnum direction, byte speed)
+        private void Movement_OnMovement(Movement.MovementDirectionEnum direction, byte speed)
         {
             ARDrone drone = this._drone;
             if (drone == null)
@@ -87,7 +87,7 @@ namespace EZ_Builder.UC
 
         private void InitializeComponent()
         {
-            this._panel = new MovementPanel(this, this._ezbs, this.Move);
+            this._panel = new MovementPanel(this, this._ezbs, this.Movement_OnMovement);
             this.btnConnect = this.AddButton("Connect", 260, 8, this.btnConnect_Click);
             this.AddGo("Take Off", 260, 37, Movement.MovementDirectionEnum.TakeOff);
             this.AddGo("Land", 260, 66, Movement.MovementDirectionEnum.Land);

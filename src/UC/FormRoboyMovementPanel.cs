@@ -28,7 +28,7 @@ namespace EZ_Builder.UC
             this.InitializeComponent();
         }
 
-        private void Move(Movement.MovementDirectionEnum direction, byte speed)
+        private void Movement_OnMovement(Movement.MovementDirectionEnum direction, byte speed)
         {
             lock (this._lock)
             {
@@ -95,10 +95,10 @@ namespace EZ_Builder.UC
 
         private void InitializeComponent()
         {
-            this._panel = new MovementPanel(this, this._ezbs, this.Move);
+            this._panel = new MovementPanel(this, this._ezbs, this.Movement_OnMovement);
             this.AddButton("Options", 172, 140, this.btnOptions_Click);
             this.ClientSize = new System.Drawing.Size(260, MovementPanel.BOTTOM);
-            this.FormClosed += delegate { this.Move(Movement.MovementDirectionEnum.Stop, 0); };
+            this.FormClosed += delegate { this.Movement_OnMovement(Movement.MovementDirectionEnum.Stop, 0); };
         }
     }
 }
