@@ -21,8 +21,9 @@ namespace EZ_Builder.Tests
         {
             List<int> moves = new List<int>();
             ezb.Servo.OnServoMove += (port, position) => moves.Add(position);
-            (start ?? (() => TestBoard.Call(f, "btnRun_Click", f, EventArgs.Empty)))();
-            CodeRunner runner = TestBoard.Field<CodeRunner>(f, "_runner");
+            UCCodeScript code = TestBoard.Field<UCCodeScript>(f, "ucCode");
+            (start ?? (() => TestBoard.Call(code, "btnRun_Click", f, EventArgs.Empty)))();
+            CodeRunner runner = TestBoard.Field<CodeRunner>(code, "_runner");
             for (int i = 0; i < 100 && runner.IsRunning; i++)
                 Thread.Sleep(50);
             return moves;
@@ -93,8 +94,8 @@ namespace EZ_Builder.Tests
 
             Assert.Empty(Run(cs, ezb));
             Assert.Empty(Run(vb, ezb));
-            Assert.StartsWith("Line 6: ", TestBoard.Field<TextBox>(cs, "tbOutput").Text);
-            Assert.Contains("Line 6: ", TestBoard.Field<TextBox>(vb, "tbOutput").Text);
+            Assert.StartsWith("Line 6: ", TestBoard.Field<TextBox>(TestBoard.Field<UCCodeScript>(cs, "ucCode"), "tbOutput").Text);
+            Assert.Contains("Line 6: ", TestBoard.Field<TextBox>(TestBoard.Field<UCCodeScript>(vb, "ucCode"), "tbOutput").Text);
         }
     }
 }

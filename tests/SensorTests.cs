@@ -19,7 +19,7 @@ namespace EZ_Builder.Tests
 
         static void Tick(Form f)
         {
-            TestBoard.Call(f, "timer_Tick", f, EventArgs.Empty);
+            TestBoard.Call(TestBoard.Field<SensorPoll>(f, "poll"), "timer_Tick", f, EventArgs.Empty);
         }
 
         static string Text(Form f, string label)

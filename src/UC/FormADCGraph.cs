@@ -14,11 +14,8 @@ namespace EZ_Builder.UC
     public class FormADCGraph : FormMaster
     {
         private const int POINTS = 100;
-        private ComboBox cbBoard;
-        private ComboBox cbPort;
-        private NumericUpDown nudInterval;
+        private SensorPoll poll;
         private Panel pnlGraph;
-        private Timer timer;
         private List<int> _readings = new List<int>();
 
         public FormADCGraph(EZB[] ezb)
@@ -27,10 +24,8 @@ namespace EZ_Builder.UC
             this.InitializeComponent();
         }
 
-        private void timer_Tick(object sender, EventArgs e)
+        private void read()
         {
-            if (!this.EZB.IsConnected)
-                return;
             this._readings.Add(this.EZB.ADC.GetADCValue(this._cf.ADCPort));
             if (this._readings.Count > POINTS)
                 this._readings.RemoveAt(0);
@@ -59,23 +54,15 @@ namespace EZ_Builder.UC
         public override void SetConfiguration(ConfigurationForm cf)
         {
             base.SetConfiguration(cf);
-            this.cbBoard.SelectedIndex = cf.EZBIndex;
-            this.cbPort.SelectedIndex = (int)cf.ADCPort;
-            this.nudInterval.Value = cf.ADCReadIntervalMs;
-            this.timer.Start();
+            this.poll.Show(cf);
         }
 
         private void InitializeComponent()
         {
             base.SuspendLayout();
-            this.timer = new Timer();
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.AddLabel("Board", 5, 5);
-            this.cbBoard = this.AddBoardCombo(45, 5);
-            this.AddLabel("Port", 90, 5);
-            this.cbPort = this.AddCombo(120, 5, 60, Enum.GetValues(typeof(ADC.ADCPortEnum)), delegate { this._cf.ADCPort = (ADC.ADCPortEnum)this.cbPort.SelectedIndex; });
-            this.AddLabel("ms", 185, 5);
-            this.nudInterval = this.AddNumber(210, 5, 10, 60000, delegate { this.timer.Interval = this._cf.ADCReadIntervalMs = (int)this.nudInterval.Value; });
+            this.poll = new SensorPoll(this, () => this.EZB, this.read, "ADCReadIntervalMs");
+            this.poll.AddList("Port", 95, 5, 125, 55, "ADCPort");
+            this.poll.AddInterval("ms", 185, 5, 210);
             this.pnlGraph = new Panel();
             this.pnlGraph.SetBounds(5, 35, 265, 120);
             this.pnlGraph.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -84,7 +71,6 @@ namespace EZ_Builder.UC
             base.Controls.Add(this.pnlGraph);
             base.ClientSize = new Size(275, 160);
             base.Name = "FormADCGraph";
-            base.Disposed += delegate { this.timer.Stop(); };
             base.ResumeLayout(false);
         }
     }

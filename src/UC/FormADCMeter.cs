@@ -12,15 +12,11 @@ namespace EZ_Builder.UC
     /// </summary>
     public class FormADCMeter : FormMaster
     {
-        private ComboBox cbBoard;
-        private ComboBox cbPort;
-        private ComboBox cbColor;
-        private NumericUpDown nudInterval;
+        private SensorPoll poll;
         private TextBox tbMultiplier;
         private TextBox tbUnit;
         private Label lblValue;
         private Panel pnlMeter;
-        private Timer timer;
         private int _reading;
 
         public FormADCMeter(EZB[] ezb)
@@ -29,10 +25,8 @@ namespace EZ_Builder.UC
             this.InitializeComponent();
         }
 
-        private void timer_Tick(object sender, EventArgs e)
+        private void read()
         {
-            if (!this.EZB.IsConnected)
-                return;
             this._reading = this.EZB.ADC.GetADCValue(this._cf.ADCPort);
             this.showValue();
         }
@@ -70,29 +64,17 @@ namespace EZ_Builder.UC
             base.SetConfiguration(cf);
             this.tbMultiplier.Text = cf.ADCMultiplier.ToString();
             this.tbUnit.Text = cf.ADCUnit;
-            this.cbBoard.SelectedIndex = cf.EZBIndex;
-            this.cbPort.SelectedIndex = (int)cf.ADCPort;
-            this.cbColor.SelectedIndex = (int)cf.ADCMeterColor;
-            this.nudInterval.Value = cf.ADCReadIntervalMs;
-            this.timer.Start();
+            this.poll.Show(cf);
         }
 
         private void InitializeComponent()
         {
             base.SuspendLayout();
-            this.timer = new Timer();
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.AddLabel("Board", 5, 5);
-            this.cbBoard = this.AddBoardCombo(50, 5);
-            this.AddLabel("Port", 95, 5);
-            this.cbPort = this.AddCombo(130, 5, 60, Enum.GetValues(typeof(ADC.ADCPortEnum)), delegate { this._cf.ADCPort = (ADC.ADCPortEnum)this.cbPort.SelectedIndex; });
-            this.AddLabel("Every ms", 5, 33);
-            this.nudInterval = this.AddNumber(70, 33, 10, 60000, delegate { this.timer.Interval = this._cf.ADCReadIntervalMs = (int)this.nudInterval.Value; });
-            this.cbColor = this.AddCombo(135, 33, 55, Enum.GetValues(typeof(ConfigurationForm.MeterColorEnum)), delegate
-            {
-                this._cf.ADCMeterColor = (ConfigurationForm.MeterColorEnum)this.cbColor.SelectedIndex;
-                this.showValue();
-            });
+            this.poll = new SensorPoll(this, () => this.EZB, this.read, "ADCReadIntervalMs");
+            this.poll.AddList("Port", 95, 5, 130, 60, "ADCPort");
+            this.poll.AddInterval("Every ms", 5, 33, 70);
+            ComboBox cbColor = this.poll.AddList(null, 0, 33, 135, 55, "ADCMeterColor");
+            cbColor.SelectedIndexChanged += delegate { this.showValue(); };
             this.AddLabel("×", 5, 61);
             this.tbMultiplier = new TextBox();
             this.tbMultiplier.SetBounds(20, 61, 110, 20);
@@ -104,8 +86,7 @@ namespace EZ_Builder.UC
                 this._cf.ADCUnit = this.tbUnit.Text;
                 this.showValue();
             };
-            this.lblValue = this.AddLabel("", 5, 88);
-            this.lblValue.Font = new Font(this.Font.FontFamily, 14f);
+            this.lblValue = this.poll.AddReading("", 5, 88);
             this.pnlMeter = new Panel();
             this.pnlMeter.SetBounds(5, 125, 185, 20);
             this.pnlMeter.BorderStyle = BorderStyle.FixedSingle;
@@ -116,7 +97,6 @@ namespace EZ_Builder.UC
             base.ClientSize = new Size(200, 155);
             base.MaximizeBox = false;
             base.Name = "FormADCMeter";
-            base.Disposed += delegate { this.timer.Stop(); };
             base.ResumeLayout(false);
         }
     }

@@ -12,11 +12,8 @@ namespace EZ_Builder.UC
     /// </summary>
     public class FormADCRead : FormMaster
     {
-        private ComboBox cbBoard;
-        private ComboBox cbPort;
-        private NumericUpDown nudInterval;
+        private SensorPoll poll;
         private Label lblValue;
-        private Timer timer;
 
         public FormADCRead(EZB[] ezb)
             : base(ezb)
@@ -24,22 +21,9 @@ namespace EZ_Builder.UC
             this.InitializeComponent();
         }
 
-        private void timer_Tick(object sender, EventArgs e)
+        private void read()
         {
-            if (this.EZB.IsConnected)
-                this.lblValue.Text = this.EZB.ADC.GetADCValue(this._cf.ADCPort).ToString();
-        }
-
-        private void cbPort_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            this._cf.ADCPort = (ADC.ADCPortEnum)this.cbPort.SelectedIndex;
-            this.Text = string.Format(this._cf.Title, this._cf.ADCPort);
-        }
-
-        private void nudInterval_ValueChanged(object sender, EventArgs e)
-        {
-            this._cf.ADCReadIntervalMs = (int)this.nudInterval.Value;
-            this.timer.Interval = this._cf.ADCReadIntervalMs;
+            this.lblValue.Text = this.EZB.ADC.GetADCValue(this._cf.ADCPort).ToString();
         }
 
         public override ConfigurationForm GetConfiguration()
@@ -52,30 +36,20 @@ namespace EZ_Builder.UC
         public override void SetConfiguration(ConfigurationForm cf)
         {
             base.SetConfiguration(cf);
-            this.cbBoard.SelectedIndex = cf.EZBIndex;
-            this.cbPort.SelectedIndex = (int)cf.ADCPort;
-            this.nudInterval.Value = cf.ADCReadIntervalMs;
-            this.Text = string.Format(cf.Title, cf.ADCPort);
-            this.timer.Start();
+            this.poll.Show(cf);
         }
 
         private void InitializeComponent()
         {
             base.SuspendLayout();
-            this.timer = new Timer();
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.AddLabel("Board", 5, 5);
-            this.cbBoard = this.AddBoardCombo(50, 5);
-            this.AddLabel("Port", 95, 5);
-            this.cbPort = this.AddCombo(130, 5, 60, Enum.GetValues(typeof(ADC.ADCPortEnum)), this.cbPort_SelectedIndexChanged);
-            this.AddLabel("Every ms", 5, 33);
-            this.nudInterval = this.AddNumber(70, 33, 10, 60000, this.nudInterval_ValueChanged);
-            this.lblValue = this.AddLabel("0", 5, 60);
-            this.lblValue.Font = new Font(this.Font.FontFamily, 14f);
+            this.poll = new SensorPoll(this, () => this.EZB, this.read, "ADCReadIntervalMs");
+            this.poll.AddList("Port", 95, 5, 130, 60, "ADCPort");
+            this.poll.TitlePort = "ADCPort";
+            this.poll.AddInterval("Every ms", 5, 33, 70);
+            this.lblValue = this.poll.AddReading("0", 5, 60);
             base.ClientSize = new Size(200, 100);
             base.MaximizeBox = false;
             base.Name = "FormADCRead";
-            base.Disposed += delegate { this.timer.Stop(); };
             base.ResumeLayout(false);
         }
     }

@@ -16,12 +16,8 @@ namespace EZ_Builder.UC
     {
         private static readonly string[] SIDES = { "Front", "Right", "Rear", "Left" };
         private static readonly Movement.MovementDirectionEnum[] TOWARD = { Movement.MovementDirectionEnum.Forward, Movement.MovementDirectionEnum.RollRight, Movement.MovementDirectionEnum.Reverse, Movement.MovementDirectionEnum.RollLeft };
-        private ComboBox cbBoard;
-        private ComboBox[] cbPorts = new ComboBox[8];
+        private SensorPoll poll;
         private Label[] lblDistances = new Label[4];
-        private NumericUpDown nudInterval;
-        private NumericUpDown nudLimit;
-        private Timer timer;
 
         public FormDroneCollision(EZB[] ezb)
             : base(ezb)
@@ -35,33 +31,14 @@ namespace EZ_Builder.UC
             return new Digital.DigitalPortEnum[] { cf.DroneFrontTrigger, cf.DroneFrontEcho, cf.DroneRightTrigger, cf.DroneRightEcho, cf.DroneRearTrigger, cf.DroneRearEcho, cf.DroneLeftTrigger, cf.DroneLeftEcho };
         }
 
-        private void timer_Tick(object sender, EventArgs e)
+        private void read()
         {
-            if (!this.EZB.IsConnected)
-                return;
             Digital.DigitalPortEnum[] p = this.ports(this._cf);
             for (int i = 0; i < SIDES.Length; i++)
             {
                 int distance = this.EZB.HC_SR04.GetValue(p[2 * i], p[2 * i + 1]);
-                this.lblDistances[i].Text = distance.ToString();
-                this.lblDistances[i].ForeColor = distance < this._cf.CollisionDetectionValue ? Color.Red : Color.Black;
-                FormMaster.AvoidCollision(this.EZB, TOWARD[i], distance, this._cf.CollisionDetectionValue, Constants.SensorMovementTypeEnum.Stop);
+                this.poll.ShowDistance(this.lblDistances[i], TOWARD[i], distance, Constants.SensorMovementTypeEnum.Stop);
             }
-        }
-
-        private void cbPorts_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            if (Array.Exists(this.cbPorts, c => c.SelectedIndex < 0))
-                return;
-            Digital.DigitalPortEnum[] p = Array.ConvertAll(this.cbPorts, c => (Digital.DigitalPortEnum)c.SelectedIndex);
-            this._cf.DroneFrontTrigger = p[0];
-            this._cf.DroneFrontEcho = p[1];
-            this._cf.DroneRightTrigger = p[2];
-            this._cf.DroneRightEcho = p[3];
-            this._cf.DroneRearTrigger = p[4];
-            this._cf.DroneRearEcho = p[5];
-            this._cf.DroneLeftTrigger = p[6];
-            this._cf.DroneLeftEcho = p[7];
         }
 
         public override ConfigurationForm GetConfiguration()
@@ -73,42 +50,27 @@ namespace EZ_Builder.UC
 
         public override void SetConfiguration(ConfigurationForm cf)
         {
-            Digital.DigitalPortEnum[] p = this.ports(cf);
             base.SetConfiguration(cf);
-            this.cbBoard.SelectedIndex = cf.EZBIndex;
-            for (int i = 0; i < p.Length; i++)
-                this.cbPorts[i].SelectedIndex = (int)p[i];
-            this.cbPorts_SelectedIndexChanged(this, EventArgs.Empty);
-            this.nudLimit.Value = cf.CollisionDetectionValue;
-            this.nudInterval.Value = cf.PingReadIntervalMS;
-            this.timer.Start();
+            this.poll.Show(cf);
         }
 
         private void InitializeComponent()
         {
-            Array ports = Enum.GetValues(typeof(Digital.DigitalPortEnum));
             base.SuspendLayout();
-            this.timer = new Timer();
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.AddLabel("Board", 5, 5);
-            this.cbBoard = this.AddBoardCombo(50, 5);
-            this.AddLabel("Every ms", 95, 5);
-            this.nudInterval = this.AddNumber(150, 5, 10, 60000, delegate { this.timer.Interval = this._cf.PingReadIntervalMS = (int)this.nudInterval.Value; });
-            this.AddLabel("Stop under", 5, 33);
-            this.nudLimit = this.AddNumber(75, 33, 0, HC_SR04.MAX_VALUE, delegate { this._cf.CollisionDetectionValue = (int)this.nudLimit.Value; });
+            this.poll = new SensorPoll(this, () => this.EZB, this.read, "PingReadIntervalMS");
+            this.poll.AddInterval("Every ms", 95, 5, 150);
+            this.poll.AddNumber("Stop under", 5, 33, 75, 0, HC_SR04.MAX_VALUE, "CollisionDetectionValue");
             this.AddLabel("Trigger   Echo", 50, 58);
             for (int i = 0; i < SIDES.Length; i++)
             {
                 int y = 78 + 28 * i;
-                this.AddLabel(SIDES[i], 5, y);
-                this.cbPorts[2 * i] = this.AddCombo(50, y, 50, ports, this.cbPorts_SelectedIndexChanged);
-                this.cbPorts[2 * i + 1] = this.AddCombo(105, y, 50, ports, this.cbPorts_SelectedIndexChanged);
+                this.poll.AddList(SIDES[i], 5, y, 50, 50, "Drone" + SIDES[i] + "Trigger");
+                this.poll.AddList(null, 0, y, 105, 50, "Drone" + SIDES[i] + "Echo");
                 this.lblDistances[i] = this.AddLabel("0", 165, y);
             }
             base.ClientSize = new Size(215, 190);
             base.MaximizeBox = false;
             base.Name = "FormDroneCollision";
-            base.Disposed += delegate { this.timer.Stop(); };
             base.ResumeLayout(false);
         }
     }

@@ -5,7 +5,6 @@ namespace EZ_Builder.UC
     using System.Windows.Forms;
     using EZ_B;
     using EZ_Builder.Config.v1;
-    using EZ_Builder.Script;
 
     /// <summary>
     /// Polls joystick 1: stick 1 (X1/Y1) and stick 2 (X2/Y2) set their servos within
@@ -16,15 +15,12 @@ namespace EZ_Builder.UC
     public class FormJoystick : FormMaster
     {
         private Joystick _joystick = new Joystick(1);
-        private bool[] _buttons = new bool[Joystick.BUTTON_COUNT];
-        private Movement.MovementDirectionEnum _direction = Movement.MovementDirectionEnum.Stop;
+        private DeviceInput _input = new DeviceInput(Joystick.BUTTON_COUNT);
         private ServoAxis[] axes;
         private ComboBox cbBoard, cbButton;
         private CheckBox cbMove1, cbMove2;
         private TextBox tbDown, tbUp;
         private Label lblStatus;
-        private Timer timer;
-        private string _scriptError = string.Empty;
 
         public FormJoystick(EZB[] ezb)
             : base(ezb)
@@ -42,33 +38,18 @@ namespace EZ_Builder.UC
             {
                 double x = values[stick * 2], y = values[stick * 2 + 1];
                 if (!movement[stick])
-                    status += this.axes[stick * 2].Move(this.EZB, (x + 1) / 2) + "   " + this.axes[stick * 2 + 1].Move(this.EZB, (y + 1) / 2) + Environment.NewLine;
+                    status += ServoAxis.MoveStick(this.EZB, this.axes[stick * 2], this.axes[stick * 2 + 1], x, y);
                 else if (direction == Movement.MovementDirectionEnum.Stop)
                     direction = y > 0.5 ? Movement.MovementDirectionEnum.Forward : y < -0.5 ? Movement.MovementDirectionEnum.Reverse : x < -0.5 ? Movement.MovementDirectionEnum.Left : x > 0.5 ? Movement.MovementDirectionEnum.Right : direction;
             }
-            if (direction != this._direction)
-            {
-                this._direction = direction;
-                this.EZB.Movement.Go(direction, direction == Movement.MovementDirectionEnum.Stop ? (byte)0 : Movement.MAX_SPEED);
-            }
-            for (int n = 0; n < this._buttons.Length; n++)
+            this._input.Drive(this.EZB, direction);
+            for (int n = 0; n < Joystick.BUTTON_COUNT; n++)
             {
                 bool down = this._joystick.GetButton(n);
-                if (down == this._buttons[n])
-                    continue;
-                this._buttons[n] = down;
-                string script = (down ? this._cf.JoystickScriptsDown : this._cf.JoystickScriptsUp)[n];
-                if (script.Trim() != string.Empty)
-                    this.runScript(script);
+                if (this._input.Changed(n, down))
+                    this._input.RunScript(this.EZB, (down ? this._cf.JoystickScriptsDown : this._cf.JoystickScriptsUp)[n]);
             }
-            this.lblStatus.Text = status + "Movement: " + this._direction + Environment.NewLine + this._scriptError;
-        }
-
-        private void runScript(string script)
-        {
-            Executor executor = new Executor(this.EZB);
-            executor.OnDone += delegate(Executor sender, string error) { this._scriptError = error; };
-            executor.StartScriptASync(script);
+            this.lblStatus.Text = status + "Movement: " + this._input.Direction + Environment.NewLine + this._input.ScriptError;
         }
 
         private void showScripts()
@@ -107,11 +88,7 @@ namespace EZ_Builder.UC
             this.Controls.Add(this.tbDown);
             this.Controls.Add(this.tbUp);
             this.lblStatus = this.AddLabel(string.Empty, 5, 220);
-            this.timer = new Timer();
-            this.timer.Interval = 100;
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.timer.Start();
-            this.FormClosed += delegate { this.timer.Stop(); };
+            this.AddTimer(100, this.timer_Tick);
             this.ClientSize = new Size(360, 300);
         }
 

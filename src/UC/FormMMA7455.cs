@@ -10,7 +10,6 @@ namespace EZ_Builder.UC
     /// </summary>
     public class FormMMA7455 : FormMaster
     {
-        private Timer timer;
         private ComboBox cbBoard;
         private TextBox tbAddress;
         private Label lblValues;
@@ -27,9 +26,7 @@ namespace EZ_Builder.UC
             {
                 // Mode control register 0x16 = 0x05: measure, 2 g range (64 counts a g); then
                 // registers 0x06-0x08 hold x, y and z as signed 8-bit values.
-                this.EZB.I2C.Write(this.I2CAddress, 0x16, 0x05);
-                this.EZB.I2C.Write(this.I2CAddress, 0x06);
-                byte[] b = this.EZB.I2C.Read(this.I2CAddress, 3);
+                byte[] b = this.MeasureI2C(0x16, 0x05, 0x06, 3);
                 this.lblValues.Text = string.Empty;
                 for (int i = 0; i < 3; i++)
                     this.lblValues.Text += string.Format("{0}: {1} ({2:0.00} g)\n", "XYZ"[i], (sbyte)b[i], (sbyte)b[i] / 64.0);
@@ -52,11 +49,7 @@ namespace EZ_Builder.UC
 
         private void InitializeComponent()
         {
-            this.timer = new Timer();
-            this.FormClosed += delegate { this.timer.Dispose(); };
-            this.timer.Interval = 500;
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.timer.Start();
+            this.AddTimer(500, this.timer_Tick);
             this.AddLabel("Board", 5, 5);
             this.cbBoard = this.AddBoardCombo(50, 5);
             this.tbAddress = this.AddI2CAddressBox(5, 32);

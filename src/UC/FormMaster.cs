@@ -146,6 +146,28 @@ namespace EZ_Builder.UC
                 }
         }
 
+        /// <summary>
+        /// Starts an I2C device's measurement by writing value to its control register, then reads
+        /// count bytes from register on.
+        /// </summary>
+        protected byte[] MeasureI2C(byte control, byte value, byte register, int count)
+        {
+            this.EZB.I2C.Write(this.I2CAddress, control, value);
+            this.EZB.I2C.Write(this.I2CAddress, register);
+            return this.EZB.I2C.Read(this.I2CAddress, count);
+        }
+
+        /// <summary>A timer that runs tick every interval ms from now until the window closes.</summary>
+        protected Timer AddTimer(int interval, EventHandler tick)
+        {
+            Timer timer = new Timer();
+            timer.Interval = interval;
+            timer.Tick += tick;
+            timer.Start();
+            this.FormClosed += delegate { timer.Dispose(); };
+            return timer;
+        }
+
         /// <summary>A labelled text box that edits I2CAddress.</summary>
         protected TextBox AddI2CAddressBox(int x, int y)
         {
@@ -188,7 +210,7 @@ namespace EZ_Builder.UC
 
         #region Layout helpers shared by the windows
 
-        protected Label AddLabel(string text, int x, int y)
+        protected internal Label AddLabel(string text, int x, int y)
         {
             Label l = new Label();
             l.Text = text;
@@ -210,7 +232,7 @@ namespace EZ_Builder.UC
             return b;
         }
 
-        protected ComboBox AddCombo(int x, int y, int width, IEnumerable items, EventHandler changed)
+        protected internal ComboBox AddCombo(int x, int y, int width, IEnumerable items, EventHandler changed)
         {
             ComboBox c = new ComboBox();
             c.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -225,14 +247,14 @@ namespace EZ_Builder.UC
         }
 
         /// <summary>A list of the five boards that sets EZBIndex.</summary>
-        protected ComboBox AddBoardCombo(int x, int y)
+        protected internal ComboBox AddBoardCombo(int x, int y)
         {
             ComboBox c = this.AddCombo(x, y, 40, new int[] { 0, 1, 2, 3, 4 }, null);
             c.SelectedIndexChanged += delegate { this._cf.EZBIndex = c.SelectedIndex; };
             return c;
         }
 
-        protected NumericUpDown AddNumber(int x, int y, decimal min, decimal max, EventHandler changed)
+        protected internal NumericUpDown AddNumber(int x, int y, decimal min, decimal max, EventHandler changed)
         {
             NumericUpDown n = new NumericUpDown();
             n.Location = new Point(x, y);

@@ -12,13 +12,9 @@ namespace EZ_Builder.UC
     /// </summary>
     public class FormPing : FormMaster
     {
-        private ComboBox cbBoard;
-        private ComboBox cbTrigger;
-        private ComboBox cbEcho;
-        private NumericUpDown nudInterval;
+        private SensorPoll poll;
         private Label lblDistance;
         private ProgressBar pbDistance;
-        private Timer timer;
 
         public FormPing(EZB[] ezb)
             : base(ezb)
@@ -26,10 +22,8 @@ namespace EZ_Builder.UC
             this.InitializeComponent();
         }
 
-        private void timer_Tick(object sender, EventArgs e)
+        private void read()
         {
-            if (!this.EZB.IsConnected)
-                return;
             int distance = this.EZB.HC_SR04.GetValue(this._cf.PingTriggerPort, this._cf.PingEchoPort);
             this.lblDistance.Text = distance.ToString();
             this.pbDistance.Value = distance;
@@ -45,29 +39,17 @@ namespace EZ_Builder.UC
         public override void SetConfiguration(ConfigurationForm cf)
         {
             base.SetConfiguration(cf);
-            this.cbBoard.SelectedIndex = cf.EZBIndex;
-            this.cbTrigger.SelectedIndex = (int)cf.PingTriggerPort;
-            this.cbEcho.SelectedIndex = (int)cf.PingEchoPort;
-            this.nudInterval.Value = cf.PingReadIntervalMS;
-            this.timer.Start();
+            this.poll.Show(cf);
         }
 
         private void InitializeComponent()
         {
-            Array ports = Enum.GetValues(typeof(Digital.DigitalPortEnum));
             base.SuspendLayout();
-            this.timer = new Timer();
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.AddLabel("Board", 5, 5);
-            this.cbBoard = this.AddBoardCombo(50, 5);
-            this.AddLabel("Every ms", 95, 5);
-            this.nudInterval = this.AddNumber(150, 5, 10, 60000, delegate { this.timer.Interval = this._cf.PingReadIntervalMS = (int)this.nudInterval.Value; });
-            this.AddLabel("Trigger", 5, 33);
-            this.cbTrigger = this.AddCombo(50, 33, 50, ports, delegate { this._cf.PingTriggerPort = (Digital.DigitalPortEnum)this.cbTrigger.SelectedIndex; });
-            this.AddLabel("Echo", 110, 33);
-            this.cbEcho = this.AddCombo(150, 33, 50, ports, delegate { this._cf.PingEchoPort = (Digital.DigitalPortEnum)this.cbEcho.SelectedIndex; });
-            this.lblDistance = this.AddLabel("0", 5, 60);
-            this.lblDistance.Font = new Font(this.Font.FontFamily, 14f);
+            this.poll = new SensorPoll(this, () => this.EZB, this.read, "PingReadIntervalMS");
+            this.poll.AddInterval("Every ms", 95, 5, 150);
+            this.poll.AddList("Trigger", 5, 33, 50, 50, "PingTriggerPort");
+            this.poll.AddList("Echo", 110, 33, 150, 50, "PingEchoPort");
+            this.lblDistance = this.poll.AddReading("0", 5, 60);
             this.pbDistance = new ProgressBar();
             this.pbDistance.SetBounds(5, 95, 205, 15);
             this.pbDistance.Maximum = HC_SR04.MAX_VALUE;
@@ -75,7 +57,6 @@ namespace EZ_Builder.UC
             base.ClientSize = new Size(215, 118);
             base.MaximizeBox = false;
             base.Name = "FormPing";
-            base.Disposed += delegate { this.timer.Stop(); };
             base.ResumeLayout(false);
         }
     }

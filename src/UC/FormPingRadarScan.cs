@@ -12,11 +12,8 @@ namespace EZ_Builder.UC
     /// </summary>
     public class FormPingRadarScan : FormMaster
     {
-        private ComboBox cbBoard;
-        private ComboBox cbTrigger;
-        private ComboBox cbEcho;
+        private SensorPoll poll;
         private UCRadar ucRadar;
-        private Timer timer;
 
         public FormPingRadarScan(EZB[] ezb)
             : base(ezb)
@@ -24,10 +21,9 @@ namespace EZ_Builder.UC
             this.InitializeComponent();
         }
 
-        private void timer_Tick(object sender, EventArgs e)
+        private void read()
         {
-            if (this.EZB.IsConnected)
-                this.ucRadar.Step(this.EZB, () => this.EZB.HC_SR04.GetValue(this._cf.PingTriggerPort, this._cf.PingEchoPort));
+            this.ucRadar.Step(this.EZB, () => this.EZB.HC_SR04.GetValue(this._cf.PingTriggerPort, this._cf.PingEchoPort));
         }
 
         public override ConfigurationForm GetConfiguration()
@@ -40,33 +36,18 @@ namespace EZ_Builder.UC
         public override void SetConfiguration(ConfigurationForm cf)
         {
             base.SetConfiguration(cf);
-            this.cbBoard.SelectedIndex = cf.EZBIndex;
-            this.cbTrigger.SelectedIndex = (int)cf.PingTriggerPort;
-            this.cbEcho.SelectedIndex = (int)cf.PingEchoPort;
-            this.ucRadar.Configuration = cf;
-            this.timer.Interval = Math.Max(10, cf.PingReadIntervalMS);
-            this.timer.Start();
+            this.poll.Show(cf);
         }
 
         private void InitializeComponent()
         {
-            Array ports = Enum.GetValues(typeof(Digital.DigitalPortEnum));
             base.SuspendLayout();
-            this.timer = new Timer();
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.AddLabel("Board", 5, 5);
-            this.cbBoard = this.AddBoardCombo(55, 5);
-            this.AddLabel("Trigger", 110, 5);
-            this.cbTrigger = this.AddCombo(155, 5, 50, ports, delegate { this._cf.PingTriggerPort = (Digital.DigitalPortEnum)this.cbTrigger.SelectedIndex; });
-            this.AddLabel("Echo", 215, 5);
-            this.cbEcho = this.AddCombo(265, 5, 50, ports, delegate { this._cf.PingEchoPort = (Digital.DigitalPortEnum)this.cbEcho.SelectedIndex; });
-            this.ucRadar = new UCRadar();
-            this.ucRadar.Location = new Point(5, 33);
-            this.ucRadar.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            base.Controls.Add(this.ucRadar);
+            this.poll = new SensorPoll(this, () => this.EZB, this.read, "PingReadIntervalMS");
+            this.poll.AddList("Trigger", 110, 5, 155, 50, "PingTriggerPort");
+            this.poll.AddList("Echo", 215, 5, 265, 50, "PingEchoPort");
+            this.ucRadar = this.poll.AddRadar();
             base.ClientSize = new Size(320, 273);
             base.Name = "FormPingRadarScan";
-            base.Disposed += delegate { this.timer.Stop(); };
             base.ResumeLayout(false);
         }
     }

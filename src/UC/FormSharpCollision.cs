@@ -13,13 +13,8 @@ namespace EZ_Builder.UC
     /// </summary>
     public class FormSharpCollision : FormMaster
     {
-        private ComboBox cbBoard;
-        private ComboBox cbPort;
-        private ComboBox cbAction;
-        private NumericUpDown nudInterval;
-        private NumericUpDown nudLimit;
+        private SensorPoll poll;
         private Label lblDistance;
-        private Timer timer;
 
         public FormSharpCollision(EZB[] ezb)
             : base(ezb)
@@ -27,14 +22,10 @@ namespace EZ_Builder.UC
             this.InitializeComponent();
         }
 
-        private void timer_Tick(object sender, EventArgs e)
+        private void read()
         {
-            if (!this.EZB.IsConnected)
-                return;
             int distance = FormMaster.SharpIRDistance(this.EZB.ADC.GetADCValue(this._cf.SharpIRPort));
-            this.lblDistance.Text = distance.ToString();
-            this.lblDistance.ForeColor = distance < this._cf.CollisionDetectionValue ? Color.Red : Color.Black;
-            FormMaster.AvoidCollision(this.EZB, Movement.MovementDirectionEnum.Forward, distance, this._cf.CollisionDetectionValue, this._cf.PingMovementType);
+            this.poll.ShowDistance(this.lblDistance, Movement.MovementDirectionEnum.Forward, distance, this._cf.PingMovementType);
         }
 
         public override ConfigurationForm GetConfiguration()
@@ -47,34 +38,19 @@ namespace EZ_Builder.UC
         public override void SetConfiguration(ConfigurationForm cf)
         {
             base.SetConfiguration(cf);
-            this.cbBoard.SelectedIndex = cf.EZBIndex;
-            this.cbPort.SelectedIndex = (int)cf.SharpIRPort;
-            this.cbAction.SelectedIndex = (int)cf.PingMovementType;
-            this.nudLimit.Value = cf.CollisionDetectionValue;
-            this.nudInterval.Value = cf.ADCReadIntervalMs;
-            this.timer.Start();
+            this.poll.Show(cf);
         }
 
         private void InitializeComponent()
         {
             base.SuspendLayout();
-            this.timer = new Timer();
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.AddLabel("Board", 5, 5);
-            this.cbBoard = this.AddBoardCombo(50, 5);
-            this.AddLabel("Every ms", 95, 5);
-            this.nudInterval = this.AddNumber(150, 5, 10, 60000, delegate { this.timer.Interval = this._cf.ADCReadIntervalMs = (int)this.nudInterval.Value; });
-            this.AddLabel("Port", 5, 33);
-            this.cbPort = this.AddCombo(50, 33, 60, Enum.GetValues(typeof(ADC.ADCPortEnum)), delegate { this._cf.SharpIRPort = (ADC.ADCPortEnum)this.cbPort.SelectedIndex; });
-            this.AddLabel("Under", 5, 61);
-            this.nudLimit = this.AddNumber(50, 61, 0, HC_SR04.MAX_VALUE, delegate { this._cf.CollisionDetectionValue = (int)this.nudLimit.Value; });
-            this.cbAction = this.AddCombo(120, 61, 80, Enum.GetValues(typeof(Constants.SensorMovementTypeEnum)), delegate { this._cf.PingMovementType = (Constants.SensorMovementTypeEnum)this.cbAction.SelectedIndex; });
-            this.lblDistance = this.AddLabel("0", 5, 88);
-            this.lblDistance.Font = new Font(this.Font.FontFamily, 14f);
+            this.poll = new SensorPoll(this, () => this.EZB, this.read, "ADCReadIntervalMs");
+            this.poll.AddInterval("Every ms", 95, 5, 150);
+            this.poll.AddList("Port", 5, 33, 50, 60, "SharpIRPort");
+            this.lblDistance = this.poll.AddCollision(61);
             base.ClientSize = new Size(210, 125);
             base.MaximizeBox = false;
             base.Name = "FormSharpCollision";
-            base.Disposed += delegate { this.timer.Stop(); };
             base.ResumeLayout(false);
         }
     }

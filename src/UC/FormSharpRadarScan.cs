@@ -13,10 +13,8 @@ namespace EZ_Builder.UC
     /// </summary>
     public class FormSharpRadarScan : FormMaster
     {
-        private ComboBox cbBoard;
-        private ComboBox cbPort;
+        private SensorPoll poll;
         private UCRadar ucRadar;
-        private Timer timer;
 
         public FormSharpRadarScan(EZB[] ezb)
             : base(ezb)
@@ -24,10 +22,9 @@ namespace EZ_Builder.UC
             this.InitializeComponent();
         }
 
-        private void timer_Tick(object sender, EventArgs e)
+        private void read()
         {
-            if (this.EZB.IsConnected)
-                this.ucRadar.Step(this.EZB, () => FormMaster.SharpIRDistance(this.EZB.ADC.GetADCValue(this._cf.SharpIRPort)));
+            this.ucRadar.Step(this.EZB, () => FormMaster.SharpIRDistance(this.EZB.ADC.GetADCValue(this._cf.SharpIRPort)));
         }
 
         public override ConfigurationForm GetConfiguration()
@@ -40,29 +37,17 @@ namespace EZ_Builder.UC
         public override void SetConfiguration(ConfigurationForm cf)
         {
             base.SetConfiguration(cf);
-            this.cbBoard.SelectedIndex = cf.EZBIndex;
-            this.cbPort.SelectedIndex = (int)cf.SharpIRPort;
-            this.ucRadar.Configuration = cf;
-            this.timer.Interval = Math.Max(10, cf.ADCReadIntervalMs);
-            this.timer.Start();
+            this.poll.Show(cf);
         }
 
         private void InitializeComponent()
         {
             base.SuspendLayout();
-            this.timer = new Timer();
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.AddLabel("Board", 5, 5);
-            this.cbBoard = this.AddBoardCombo(55, 5);
-            this.AddLabel("Port", 110, 5);
-            this.cbPort = this.AddCombo(155, 5, 60, Enum.GetValues(typeof(ADC.ADCPortEnum)), delegate { this._cf.SharpIRPort = (ADC.ADCPortEnum)this.cbPort.SelectedIndex; });
-            this.ucRadar = new UCRadar();
-            this.ucRadar.Location = new Point(5, 33);
-            this.ucRadar.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            base.Controls.Add(this.ucRadar);
+            this.poll = new SensorPoll(this, () => this.EZB, this.read, "ADCReadIntervalMs");
+            this.poll.AddList("Port", 110, 5, 155, 60, "SharpIRPort");
+            this.ucRadar = this.poll.AddRadar();
             base.ClientSize = new Size(320, 273);
             base.Name = "FormSharpRadarScan";
-            base.Disposed += delegate { this.timer.Stop(); };
             base.ResumeLayout(false);
         }
     }

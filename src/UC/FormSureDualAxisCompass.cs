@@ -13,7 +13,6 @@ namespace EZ_Builder.UC
     /// </summary>
     public class FormSureDualAxisCompass : FormMaster
     {
-        private Timer timer;
         private ComboBox cbBoard;
         private TextBox tbAddress;
         private NumericUpDown nudOffset;
@@ -33,9 +32,7 @@ namespace EZ_Builder.UC
             {
                 // Take a measurement (register 0, TM bit), then read registers 1-4: X and Y,
                 // 12 bits each, high byte first; 2048 is no field.
-                this.EZB.I2C.Write(this.I2CAddress, 0x00, 0x01);
-                this.EZB.I2C.Write(this.I2CAddress, 0x01);
-                byte[] b = this.EZB.I2C.Read(this.I2CAddress, 4);
+                byte[] b = this.MeasureI2C(0x00, 0x01, 0x01, 4);
                 int x = ((b[0] & 0x0F) << 8 | b[1]) - 2048;
                 int y = ((b[2] & 0x0F) << 8 | b[3]) - 2048;
                 double heading = Math.Atan2(y, x) * 180 / Math.PI + this._cf.CompassOffsetDegrees;
@@ -76,11 +73,7 @@ namespace EZ_Builder.UC
 
         private void InitializeComponent()
         {
-            this.timer = new Timer();
-            this.FormClosed += delegate { this.timer.Dispose(); };
-            this.timer.Interval = 500;
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.timer.Start();
+            this.AddTimer(500, this.timer_Tick);
             this.AddLabel("Board", 5, 5);
             this.cbBoard = this.AddBoardCombo(50, 5);
             this.tbAddress = this.AddI2CAddressBox(5, 32);

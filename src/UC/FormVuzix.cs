@@ -15,13 +15,12 @@ namespace EZ_Builder.UC
     public class FormVuzix : FormMaster
     {
         private Vuzix _vuzix = new Vuzix();
-        private Movement.MovementDirectionEnum _turn = Movement.MovementDirectionEnum.Stop;
+        private DeviceInput _input = new DeviceInput(0);
         private ServoAxis axisX, axisY;
         private ComboBox cbBoard;
         private NumericUpDown nudSensitivityX, nudSensitivityY, nudTurnMin, nudTurnMax;
         private CheckBox cbAutoTurn, cbInvertTurn;
         private Label lblStatus;
-        private Timer timer;
 
         public FormVuzix(EZB[] ezb)
             : base(ezb)
@@ -38,12 +37,8 @@ namespace EZ_Builder.UC
             int head = ServoPosition(x, this._cf.VuzixPadMinX, this._cf.VuzixPadMaxX, false);
             if (this._cf.VuzixAutoTurn && (head >= this._cf.VuzixMaxX || head <= this._cf.VuzixMinX))
                 turn = (head >= this._cf.VuzixMaxX) != this._cf.VuzixInvertTurn ? Movement.MovementDirectionEnum.Right : Movement.MovementDirectionEnum.Left;
-            if (turn != this._turn)
-            {
-                this._turn = turn;
-                this.EZB.Movement.Go(turn, turn == Movement.MovementDirectionEnum.Stop ? (byte)0 : Movement.MAX_SPEED);
-            }
-            this.lblStatus.Text += Environment.NewLine + "Turn: " + this._turn;
+            this._input.Drive(this.EZB, turn);
+            this.lblStatus.Text += Environment.NewLine + "Turn: " + this._input.Direction;
         }
 
         private NumericUpDown addNumber(string text, int x, int y, decimal min, decimal max, int decimals, EventHandler changed)
@@ -68,11 +63,7 @@ namespace EZ_Builder.UC
             this.nudTurnMin = this.addNumber("Turn below", 5, 150, Servo.SERVO_MIN, Servo.SERVO_MAX, 0, delegate { this._cf.VuzixMinX = (int)this.nudTurnMin.Value; });
             this.nudTurnMax = this.addNumber("Turn above", 180, 150, Servo.SERVO_MIN, Servo.SERVO_MAX, 0, delegate { this._cf.VuzixMaxX = (int)this.nudTurnMax.Value; });
             this.lblStatus = this.AddLabel(string.Empty, 5, 180);
-            this.timer = new Timer();
-            this.timer.Interval = 100;
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.timer.Start();
-            this.FormClosed += delegate { this.timer.Stop(); };
+            this.AddTimer(100, this.timer_Tick);
             this.ClientSize = new Size(360, 235);
         }
 

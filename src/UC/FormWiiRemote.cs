@@ -5,7 +5,6 @@ namespace EZ_Builder.UC
     using System.Windows.Forms;
     using EZ_B;
     using EZ_Builder.Config.v1;
-    using EZ_Builder.Script;
 
     /// <summary>
     /// Polls Wii Remote WiiRemoteNum: its tilt sets WiiPadServoX/Y and its nunchuk stick sets
@@ -16,14 +15,12 @@ namespace EZ_Builder.UC
     {
         /// <summary>The script fields of the buttons, in the order of WiiRemote.ButtonEnum.</summary>
         private static readonly string[] ButtonFields = new string[] { "WiiButtonA", "WiiButtonB", "WiiButtonMinus", "WiiButtonPlus", "WiiButton1", "WiiButton2", "WiiButtonC", "WiiButtonZ" };
-        private bool[] _buttons = new bool[ButtonFields.Length];
+        private DeviceInput _input = new DeviceInput(ButtonFields.Length);
         private ServoAxis[] axes;
         private ComboBox cbBoard, cbButton;
         private NumericUpDown nudRemote;
         private TextBox tbScript;
         private Label lblStatus;
-        private Timer timer;
-        private string _scriptError = string.Empty;
 
         public FormWiiRemote(EZB[] ezb)
             : base(ezb)
@@ -34,23 +31,15 @@ namespace EZ_Builder.UC
         private void timer_Tick(object sender, EventArgs e)
         {
             WiiRemote remote = new WiiRemote(this._cf.WiiRemoteNum);
-            double[] values = new double[] { remote.TiltX, remote.TiltY, remote.NunchukX, remote.NunchukY };
-            string status = string.Empty;
-            for (int i = 0; i < 4; i++)
-                status += this.axes[i].Move(this.EZB, (values[i] + 1) / 2) + (i % 2 == 0 ? "   " : Environment.NewLine);
-            for (int n = 0; n < this._buttons.Length; n++)
+            string status = ServoAxis.MoveStick(this.EZB, this.axes[0], this.axes[1], remote.TiltX, remote.TiltY);
+            status += ServoAxis.MoveStick(this.EZB, this.axes[2], this.axes[3], remote.NunchukX, remote.NunchukY);
+            for (int n = 0; n < ButtonFields.Length; n++)
             {
                 bool down = remote.GetButton((WiiRemote.ButtonEnum)n);
-                string script = this.script(n);
-                if (down && !this._buttons[n] && script.Trim() != string.Empty)
-                {
-                    Executor executor = new Executor(this.EZB);
-                    executor.OnDone += delegate(Executor s, string error) { this._scriptError = error; };
-                    executor.StartScriptASync(script);
-                }
-                this._buttons[n] = down;
+                if (this._input.Changed(n, down) && down)
+                    this._input.RunScript(this.EZB, this.script(n));
             }
-            this.lblStatus.Text = status + this._scriptError;
+            this.lblStatus.Text = status + this._input.ScriptError;
         }
 
         private string script(int button)
@@ -78,11 +67,7 @@ namespace EZ_Builder.UC
             this.tbScript.TextChanged += delegate { typeof(ConfigurationForm).GetField(ButtonFields[this.cbButton.SelectedIndex]).SetValue(this._cf, this.tbScript.Text); };
             this.Controls.Add(this.tbScript);
             this.lblStatus = this.AddLabel(string.Empty, 5, 180);
-            this.timer = new Timer();
-            this.timer.Interval = 100;
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-            this.timer.Start();
-            this.FormClosed += delegate { this.timer.Stop(); };
+            this.AddTimer(100, this.timer_Tick);
             this.ClientSize = new Size(360, 215);
         }
 

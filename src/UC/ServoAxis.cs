@@ -82,6 +82,15 @@ namespace EZ_Builder.UC
             return string.Format("{0}: {1} = {2}", this._name, this.Port, position);
         }
 
+        /// <summary>
+        /// Sets an X and a Y axis to a stick's place, each value -1..1 with 0 in the middle; returns
+        /// a status line for the pair.
+        /// </summary>
+        public static string MoveStick(EZB ezb, ServoAxis x, ServoAxis y, double valueX, double valueY)
+        {
+            return x.Move(ezb, (valueX + 1) / 2) + "   " + y.Move(ezb, (valueY + 1) / 2) + Environment.NewLine;
+        }
+
         /// <summary>A checked list of the servo ports; the checked ones are the settings' ServoPortList.</summary>
         public static CheckedListBox AddPortList(Control parent, int x, int y, Func<ConfigurationForm> settings)
         {
