@@ -108,12 +108,14 @@ namespace EZ_Builder.Tests
                 if (options == null)
                     return;
                 dialog.Stop();
+                TestBoard.Call(options, "button3_Click", null, EventArgs.Empty);
                 TestBoard.Field<ComboBox>(options, "cbFrames").Items.Add(new AutoPositionConfigFrame("Forward 1", true, step));
                 TestBoard.Call(options, "button1_Click", null, EventArgs.Empty);
             };
             dialog.Start();
             TestBoard.Call(f, "btnOptions_Click", null, EventArgs.Empty);
             Assert.Equal(new[] { "Stop", "Forward 1" }, f.Configuration.Roboy.Frames.Select(fr => fr.Title));
+            Assert.All(Positions(ezb, 10), p => Assert.Equal(50, p));
 
             ezb.Movement.GoForward();
             Thread.Sleep(100);

@@ -97,6 +97,10 @@ namespace EZ_Builder.Tests
                 Assert.True(WaitFor(() => list.Items.Count == 1));
                 Assert.StartsWith("Board 0: 127.0.0.1:", (string)list.Items[0]);
 
+                TestBoard.Input("ADC0=123");
+                writer.WriteLine("GetADC(ADC0)");
+                Assert.Equal("ADC0: 123", reader.ReadLine());
+
                 writer.WriteLine("Servo(D2, nonsense)");
                 Assert.NotEqual("OK", reader.ReadLine());
             }

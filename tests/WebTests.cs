@@ -62,6 +62,9 @@ namespace EZ_Builder.Tests
             Assert.Equal(HttpStatusCode.OK, Get(port, "Servo(D2, 40)", "bob", out body));
             Assert.Contains("<input name=\"command\"", body);
             Assert.Equal(40, ezbs[0].Servo.GetServoPosition(Servo.ServoPortEnum.D2));
+            TestBoard.Input("ADC0=123");
+            Get(port, "GetADC(ADC0)", "bob", out body);
+            Assert.Contains("ADC0: 123", body);
 
             Get(port, "Servo(D2, nonsense)", "ann", out body);
             Assert.DoesNotContain(": OK", body);
@@ -80,6 +83,22 @@ namespace EZ_Builder.Tests
             Assert.Equal(HttpStatusCode.Unauthorized, Get(port, "", null, out body));
             Assert.Equal(0, ezbs[0].Servo.GetServoPosition(Servo.ServoPortEnum.D2));
             server.StopServer();
+        }
+
+        [Fact]
+        public void HttpServerWindowAnswersStartAndStop()
+        {
+            FormHTTPServer f = new FormHTTPServer(ConnectionTests.Boards());
+            ConfigurationForm cf = new ConfigurationForm();
+            cf.HttpServerPort = ConnectionTests.FreePort();
+            f.Configuration = cf;
+            HTTPDServer server = TestBoard.Field<HTTPDServer>(f, "_httpServer");
+
+            f.SendCommand(Constants.WindowControlCommands.Start);
+            f.SendCommand(Constants.WindowControlCommands.Start);
+            Assert.True(server.IsRunning);
+            f.SendCommand(Constants.WindowControlCommands.Stop);
+            Assert.False(server.IsRunning);
         }
 
         [Fact]

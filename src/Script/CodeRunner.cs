@@ -41,7 +41,11 @@ namespace EZ_Builder.Script
         /// </summary>
         public string Start(string code, bool visualBasic, EZB[] ezbs)
         {
-            this.Stop();
+            // A run that is replaced reports nothing: only the current run raises OnDone.
+            Thread old = this._thread;
+            this._thread = null;
+            if (old != null && old.IsAlive)
+                old.Abort();
             string errors;
             MethodInfo main = Compile(code, visualBasic, out errors);
             if (main == null)
@@ -77,7 +81,8 @@ namespace EZ_Builder.Script
                     message = "Error: " + (ex.InnerException ?? ex).Message;
                 }
             }
-            this.OnDone?.Invoke(this, message);
+            if (this._thread == Thread.CurrentThread)
+                this.OnDone?.Invoke(this, message);
         }
 
         /// <summary>The Main(EZB[]) of the compiled code, or null with the errors.</summary>

@@ -58,26 +58,28 @@ namespace EZ_Builder.UC
         private void ezb_OnConnectionChange(EZB sender, bool isConnected)
         {
             int i = Array.IndexOf(this._ezbs, sender);
-            string status = isConnected ? "Connected" : "Disconnected";
-            if (isConnected && this._cf.ConnectionTCPEnabled[i])
-            {
-                try
-                {
-                    this._servers[i].Start(this._cf.ConnectionTCPPorts[i]);
-                    status += ", TCP port " + this._cf.ConnectionTCPPorts[i];
-                }
-                catch (Exception ex)
-                {
-                    status += ", TCP: " + ex.Message;
-                }
-            }
-            else if (!isConnected)
-            {
+            string status = isConnected ? "Connected" + this.startServer(i) : "Disconnected";
+            if (!isConnected)
                 this._servers[i].Stop();
-            }
             if (isConnected && this._cf.ConnectionEstablishedScripts[i].Trim() != string.Empty)
                 this._executors[i].StartScriptASync(this._cf.ConnectionEstablishedScripts[i]);
             this.UI(delegate { this._status[i].Text = status; });
+        }
+
+        /// <summary>Starts board i's TCP server when it is enabled; returns the text the status adds.</summary>
+        private string startServer(int i)
+        {
+            if (!this._cf.ConnectionTCPEnabled[i])
+                return string.Empty;
+            try
+            {
+                this._servers[i].Start(this._cf.ConnectionTCPPorts[i]);
+                return ", TCP port " + this._cf.ConnectionTCPPorts[i];
+            }
+            catch (Exception ex)
+            {
+                return ", TCP: " + ex.Message;
+            }
         }
 
         private void executor_OnDone(Executor sender, string error)
@@ -132,7 +134,8 @@ namespace EZ_Builder.UC
             for (int i = 0; i < 5; i++)
             {
                 this._ports[i].Text = cf.ConnectionPorts[i];
-                this._status[i].Text = this._ezbs[i].IsConnected ? "Connected" : "Disconnected";
+                // A board already connected (the window rebuilt by Float Controls or opened again) gets its server back.
+                this._status[i].Text = this._ezbs[i].IsConnected ? "Connected" + this.startServer(i) : "Disconnected";
             }
             this.cbBoard.SelectedIndex = -1;
             this.cbBoard.SelectedIndex = 0;

@@ -71,6 +71,24 @@ namespace EZ_Builder.UC
             }
         }
 
+        /// <summary>
+        /// Start and Stop press the Start/Stop button when the server is not already in that state.
+        /// </summary>
+        public override void SendCommand(Constants.WindowControlCommands controlCommand)
+        {
+            if (controlCommand == Constants.WindowControlCommands.Start || controlCommand == Constants.WindowControlCommands.Stop)
+            {
+                if ((controlCommand == Constants.WindowControlCommands.Start) != this._httpServer.IsRunning)
+                {
+                    this.btnStartStop_Click(this, EventArgs.Empty);
+                }
+            }
+            else
+            {
+                base.SendCommand(controlCommand);
+            }
+        }
+
         private void displayInfo()
         {
             try

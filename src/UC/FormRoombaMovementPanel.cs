@@ -20,7 +20,7 @@ namespace EZ_Builder.UC
         private ComboBox cbPort;
         private CheckBox cbOldProtocol;
         private CheckBox cb115200;
-        /// <summary>The board the Roomba was last started on; null after a setting changes.</summary>
+        /// <summary>The board the Roomba was last started on while connected; null after a setting changes.</summary>
         private EZB _startedBoard;
 
         public FormRoombaMovementPanel(EZB[] ezb)
@@ -59,7 +59,7 @@ namespace EZ_Builder.UC
                 return;
             if (this._startedBoard != this.EZB)
                 Start(this.EZB, this._cf);
-            this._startedBoard = this.EZB;
+            this._startedBoard = this.EZB.IsConnected ? this.EZB : null;
             Send(this.EZB, this._cf, 137, (byte)(velocity >> 8), (byte)velocity, (byte)(radius >> 8), (byte)radius);
         }
 

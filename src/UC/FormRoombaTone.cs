@@ -20,7 +20,7 @@ namespace EZ_Builder.UC
         private NumericUpDown nudLength;
         private CheckBox cbOldProtocol;
         private CheckBox cb115200;
-        /// <summary>The board the Roomba was last started on; null after a setting changes.</summary>
+        /// <summary>The board the Roomba was last started on while connected; null after a setting changes.</summary>
         private EZB _startedBoard;
 
         public FormRoombaTone(EZB[] ezb)
@@ -35,7 +35,7 @@ namespace EZ_Builder.UC
         {
             if (this._startedBoard != this.EZB)
                 FormRoombaMovementPanel.Start(this.EZB, this._cf);
-            this._startedBoard = this.EZB;
+            this._startedBoard = this.EZB.IsConnected ? this.EZB : null;
             int count = Math.Min(16, notes.Length);
             List<byte> song = new List<byte> { 140, 0, (byte)count };
             for (int i = 0; i < count; i++)

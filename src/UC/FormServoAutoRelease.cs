@@ -37,9 +37,11 @@ namespace EZ_Builder.UC
             bool held = false;
             foreach (Servo.ServoPortEnum port in this._cf.ServoPortList)
             {
-                if (this._positions[(int)port] != servo.GetServoPosition(port))
+                // A released servo counts as 0, so one sent again to its old place has moved.
+                int position = servo.IsServoReleased(port) ? 0 : servo.GetServoPosition(port);
+                if (this._positions[(int)port] != position)
                     this._lastMove = DateTime.Now;
-                this._positions[(int)port] = servo.GetServoPosition(port);
+                this._positions[(int)port] = position;
                 held |= !servo.IsServoReleased(port);
             }
             if (!held)

@@ -91,7 +91,8 @@ namespace EZ_Builder.UC
         private void btnPlay_Click(object sender, EventArgs e)
         {
             this.btnStop_Click(sender, e);
-            this._stop.Reset();
+            // A new event each time: the last play's thread keeps the one that stopped it.
+            ManualResetEvent stop = this._stop = new ManualResetEvent(false);
             var moves = this._cf.SoundScriptList.SelectMany(s => s.Values.Select(v => new { Ms = v.Key, s.ServoPort, Position = v.Value })).OrderBy(m => m.Ms).ToArray();
             EZB ezb = this.EZB;
             if (this._cf.SoundScriptAudio.Contents.Length > 0)
@@ -105,7 +106,7 @@ namespace EZ_Builder.UC
                 Stopwatch clock = Stopwatch.StartNew();
                 foreach (var m in moves)
                 {
-                    if (this._stop.WaitOne((int)Math.Max(0, m.Ms - clock.ElapsedMilliseconds)))
+                    if (stop.WaitOne((int)Math.Max(0, m.Ms - clock.ElapsedMilliseconds)))
                         return;
                     ezb.Servo.SetServoPosition(m.ServoPort, m.Position);
                 }

@@ -106,7 +106,13 @@ namespace EZ_Builder.UC
             this.tmrTick.Interval = 500;
             this.tmrTick.Tick += new EventHandler(this.tmrTick_Tick);
             this.Load += delegate { this.tmrTick.Start(); };
-            this.FormClosed += delegate { this.tmrTick.Dispose(); };
+            this.FormClosed += delegate
+            {
+                // A drive the map started ends with it.
+                this.tmrTick.Dispose();
+                if (this._asked != Movement.MovementDirectionEnum.Stop)
+                    this.EZB.Movement.GoStop();
+            };
             this.ClientSize = new Size(316, 345);
         }
     }

@@ -23,11 +23,13 @@ namespace EZ_Builder.UC
         public List<string> Users = new List<string>();
         public Form ParentForm;
         private readonly Executor _executor;
+        private readonly StringBuilder _reported = new StringBuilder();
         private HttpListener _listener;
 
         public HTTPDServer(EZB ezb)
         {
             this._executor = new Executor(ezb);
+            this._executor.OnLog += delegate (Executor sender, string line) { this._reported.AppendLine(line); };
         }
 
         public bool IsRunning
@@ -115,6 +117,7 @@ namespace EZ_Builder.UC
             string result = string.Empty;
             if (!string.IsNullOrEmpty(command))
             {
+                this._reported.Length = 0;
                 try
                 {
                     result = this._executor.ExecuteScript(command);
@@ -123,14 +126,14 @@ namespace EZ_Builder.UC
                 {
                     result = ex.Message;
                 }
-                result = result == string.Empty ? command + ": OK" : result;
+                result = result == string.Empty ? command + ": OK" + Environment.NewLine + this._reported : result;
             }
             write(response, "text/html", string.Format(
                 "<html><head><title>{0}</title></head><body><img src=\"/screen.png\"><form><input name=\"command\" size=\"40\" autofocus> <input type=\"submit\" value=\"Run\"></form><pre>{1}</pre></body></html>",
                 Constants.APP_TITLE, HttpUtility.HtmlEncode(result)));
         }
 
-        /// <summary>A PNG of the main window as it shows on the screen, taken on the window's thread.</summary>
+        /// <summary>A PNG of the main window's part on the screen (X11 refuses to copy beyond it), taken on the window's thread.</summary>
         private void writePicture(HttpListenerResponse response)
         {
             Form form = this.ParentForm;
@@ -143,10 +146,11 @@ namespace EZ_Builder.UC
             {
                 MethodInvoker draw = delegate
                 {
-                    using (Bitmap bitmap = new Bitmap(form.Width, form.Height))
+                    Rectangle area = Rectangle.Intersect(form.Bounds, SystemInformation.VirtualScreen);
+                    using (Bitmap bitmap = new Bitmap(Math.Max(1, area.Width), Math.Max(1, area.Height)))
                     using (Graphics g = Graphics.FromImage(bitmap))
                     {
-                        g.CopyFromScreen(form.Location, Point.Empty, bitmap.Size);
+                        g.CopyFromScreen(area.Location, Point.Empty, bitmap.Size);
                         bitmap.Save(stream, ImageFormat.Png);
                     }
                 };

@@ -5,14 +5,16 @@ namespace EZ_Builder.UC
     using System.IO;
     using System.Net;
     using System.Net.Sockets;
+    using System.Text;
     using System.Threading;
     using EZ_B;
     using EZ_Builder.Script;
 
     /// <summary>
     /// The Connection window's TCP server for one board: every line a client sends runs as a
-    /// script command on the board, and the client gets the error text back, or OK. The clients
-    /// of all servers are kept in one list that the TCP Client List window follows.
+    /// script command on the board, and the client gets the error text back, else the values the
+    /// command reported (GetADC…), else OK. The clients of all servers are kept in one list that
+    /// the TCP Client List window follows.
     /// </summary>
     public class TCPScriptServer
     {
@@ -84,6 +86,8 @@ namespace EZ_Builder.UC
                 this._connected.Add(client);
             changeClients(name, true);
             Executor executor = new Executor(this._ezb);
+            StringBuilder reported = new StringBuilder();
+            executor.OnLog += delegate (Executor sender, string message) { reported.Append(message).Append("; "); };
             try
             {
                 using (StreamReader reader = new StreamReader(client.GetStream()))
@@ -96,6 +100,7 @@ namespace EZ_Builder.UC
                         if (line.Trim() == string.Empty)
                             continue;
                         string error;
+                        reported.Length = 0;
                         try
                         {
                             error = executor.ExecuteScript(line);
@@ -104,7 +109,7 @@ namespace EZ_Builder.UC
                         {
                             error = ex.Message;
                         }
-                        writer.WriteLine(string.IsNullOrEmpty(error) ? "OK" : error.Trim());
+                        writer.WriteLine(!string.IsNullOrEmpty(error) ? error.Trim() : reported.Length > 0 ? reported.ToString().TrimEnd(' ', ';') : "OK");
                     }
                 }
             }
