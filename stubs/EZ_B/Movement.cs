@@ -29,15 +29,9 @@ namespace EZ_B
         }
 
         public void GoForward(byte speed) { Go(MovementDirectionEnum.Forward, speed); }
-        public void GoReverse(byte speed) { Go(MovementDirectionEnum.Reverse, speed); }
-        public void GoLeft(byte speed) { Go(MovementDirectionEnum.Left, speed); }
-        public void GoRight(byte speed) { Go(MovementDirectionEnum.Right, speed); }
+        public void GoForward() { Go(MovementDirectionEnum.Forward, MAX_SPEED); }
+        public void GoLeft() { Go(MovementDirectionEnum.Left, MAX_SPEED); }
         public void GoStop() { Go(MovementDirectionEnum.Stop, 0); }
-
-        public void GoForward() { GoForward(MAX_SPEED); }
-        public void GoReverse() { GoReverse(MAX_SPEED); }
-        public void GoLeft() { GoLeft(MAX_SPEED); }
-        public void GoRight() { GoRight(MAX_SPEED); }
 
         /// <summary>Sets the current direction, logs it and tells every listener.</summary>
         public void Go(MovementDirectionEnum direction, byte speed)

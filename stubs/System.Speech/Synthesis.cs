@@ -39,7 +39,6 @@ namespace System.Speech.Synthesis
     public class InstalledVoice
     {
         public VoiceInfo VoiceInfo { get; internal set; }
-        public bool Enabled { get { return true; } }
     }
 
     public class SpeechSynthesizer : IDisposable
@@ -51,8 +50,6 @@ namespace System.Speech.Synthesis
         };
 
         public VoiceInfo Voice { get; private set; } = _voices[0];
-        public int Rate { get; set; }
-        public int Volume { get; set; } = 100;
 
         public IList<InstalledVoice> GetInstalledVoices()
         {
@@ -78,20 +75,10 @@ namespace System.Speech.Synthesis
             Voice = new VoiceInfo { Name = Voice.Name, Gender = gender, Age = age };
         }
 
-        public void Speak(string textToSpeak)
-        {
-            write(textToSpeak, null);
-        }
-
         public void Speak(PromptBuilder prompt)
         {
-            write(prompt.Text.ToString(), prompt.Styles.Count > 0 ? prompt.Styles[prompt.Styles.Count - 1] : null);
-        }
-
-        void write(string text, PromptStyle style)
-        {
-            Console.WriteLine("Speech: \"{0}\" voice {1} {2} {3} rate {4} emphasis {5}", text, Voice.Name, Voice.Gender, Voice.Age,
-                style == null ? Rate.ToString() : style.Rate.ToString(), style == null ? PromptEmphasis.NotSet : style.Emphasis);
+            PromptStyle style = prompt.Styles.Count > 0 ? prompt.Styles[prompt.Styles.Count - 1] : new PromptStyle();
+            Console.WriteLine("Speech: \"{0}\" voice {1} {2} {3} rate {4} emphasis {5}", prompt.Text, Voice.Name, Voice.Gender, Voice.Age, style.Rate, style.Emphasis);
         }
 
         public void Dispose()
