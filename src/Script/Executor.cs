@@ -121,7 +121,8 @@ namespace EZ_Builder.Script
         private string run(Command[] commands, ManualResetEvent stop)
         {
             bool debug = this.Debug;
-            Stack<int> returns = new Stack<int>();
+            // The line after the last Goto; -1 when there is none (then Return ends the script).
+            int returnTo = -1;
             int i = 0;
             try
             {
@@ -142,13 +143,14 @@ namespace EZ_Builder.Script
                                 i++;
                             break;
                         case CommandEnum.Goto:
-                            returns.Push(i);
+                            returnTo = i;
                             i = findLabel(commands, Helper.Unquote(c.Params[0]));
                             break;
                         case CommandEnum.Return:
-                            if (returns.Count == 0)
+                            if (returnTo < 0)
                                 return string.Empty;
-                            i = returns.Pop();
+                            i = returnTo;
+                            returnTo = -1;
                             break;
                         case CommandEnum.DebugOn:
                             debug = true;
