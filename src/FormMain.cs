@@ -89,12 +89,14 @@ namespace EZ_Builder
                 menuClick_DidYouKnow(new Object(), new EventArgs());
             }
 
-            // The registry value only sets the check mark here. The menu item mirrors the stored
+            // The registry value sets the check mark here and each time the Utilities menu opens
+            // (the Configuration window also changes it). The menu item mirrors the stored
             // setting, and a missing value counts as enabled.
             if (Common.GetRegistryEntry(Constants.RegistryKeys.StartupSound, "1") == "1")
             {
                 enableStartupSoundToolStripMenuItem.Checked = true;
             }
+            panicToolStripMenuItem.DropDownOpening += delegate { enableStartupSoundToolStripMenuItem.Checked = Common.GetRegistryEntry(Constants.RegistryKeys.StartupSound, "1") == "1"; };
         }
 
         /// <summary>
@@ -146,7 +148,10 @@ namespace EZ_Builder
             this.FormBorderStyle = FormBorderStyle.Fixed3D;
             this.MaximizeBox = false;
             // Turning off MDI is done after the child windows are closed. menuClick_FloatControls
-            // closes them first, and at startup there are none.
+            // closes the controls first, any other docked window (Did You Know) is closed here,
+            // and at startup there are none.
+            foreach (Form f in this.MdiChildren)
+                f.Close();
             this.IsMdiContainer = false;           
         }
 

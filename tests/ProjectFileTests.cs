@@ -67,7 +67,7 @@ namespace EZ_Builder.Tests
                 Click(main, "setDesktopSizeToolStripMenuItem_Click");
                 Click(main, "menuClick_BoardImage");
                 FormNotes notes = main.MdiChildren.OfType<FormNotes>().Single();
-                TestBoard.Field<TextBox>(notes, "tbNotes").Text = "servo D3 is the neck";
+                TestBoard.Field<TextBox>(notes, "tbNotes").Text = "servo D3 is the neck\r\nD4 is the arm";
                 TestBoard.Call(main, "updateWallpaperList");
                 ToolStripItemCollection papers = TestBoard.Field<ToolStripMenuItem>(main, "wallpaperToolStripMenuItem").DropDownItems;
                 Assert.Equal(72, papers.Count);
@@ -82,7 +82,7 @@ namespace EZ_Builder.Tests
 
                 Assert.Equal(new[] { "BoardImage", "DesktopSize", "Notes" }, Types(main));
                 FormNotes notes = main.MdiChildren.OfType<FormNotes>().Single();
-                Assert.Equal("servo D3 is the neck", TestBoard.Field<TextBox>(notes, "tbNotes").Text);
+                Assert.Equal("servo D3 is the neck\r\nD4 is the arm", TestBoard.Field<TextBox>(notes, "tbNotes").Text);
                 Assert.Equal("Circuit_1", TestBoard.Field<string>(main, "_wallPaperName"));
                 Assert.Equal(ImageLayout.Tile, main.BackgroundImageLayout);
                 Assert.Equal("EZ-Builder - " + Path.GetFileName(file), main.Text);
@@ -142,10 +142,12 @@ namespace EZ_Builder.Tests
                 {
                     Click(main, "menuClick_Notes");
                     Click(main, "menuClick_Recorder");
+                    Click(main, "menuClick_DidYouKnow");
                     TestBoard.Field<TextBox>(main.MdiChildren.OfType<FormNotes>().Single(), "tbNotes").Text = "float me";
 
                     Click(main, "menuClick_FloatControls");
                     Assert.False(main.IsMdiContainer);
+                    Assert.Empty(TestBoard.Open<FormDidYouKnow>());
                     Assert.Equal("1", Common.GetRegistryEntry(Constants.RegistryKeys.FloatControls, "0"));
                     FormNotes floating = TestBoard.Open<FormNotes>().Single();
                     Assert.Null(floating.MdiParent);

@@ -611,9 +611,12 @@ namespace EZ_Builder.Config.v1
         public static string GetConfigurationXML(Configuration c)
         {
             System.Xml.Serialization.XmlSerializer ser = new System.Xml.Serialization.XmlSerializer(typeof(Configuration));
+            // Line breaks are written as entities: a reader turns a plain CR LF into LF.
+            System.Xml.XmlWriterSettings settings = new System.Xml.XmlWriterSettings { Indent = true, NewLineHandling = System.Xml.NewLineHandling.Entitize };
             using (System.IO.StringWriter sw = new System.IO.StringWriter())
             {
-                ser.Serialize(sw, c);
+                using (System.Xml.XmlWriter xw = System.Xml.XmlWriter.Create(sw, settings))
+                    ser.Serialize(xw, c);
                 return sw.ToString();
             }
         }
