@@ -108,6 +108,7 @@ namespace EZ_Builder.Tests
                 if (options == null)
                     return;
                 dialog.Stop();
+                TestBoard.Field<UCRoboy>(options, "ucRoboyServos").R5.SelectedItem = Servo.ServoPortEnum.D10;
                 TestBoard.Call(options, "button3_Click", null, EventArgs.Empty);
                 TestBoard.Field<ComboBox>(options, "cbFrames").Items.Add(new AutoPositionConfigFrame("Forward 1", true, step));
                 TestBoard.Call(options, "button1_Click", null, EventArgs.Empty);
@@ -115,14 +116,16 @@ namespace EZ_Builder.Tests
             dialog.Start();
             TestBoard.Call(f, "btnOptions_Click", null, EventArgs.Empty);
             Assert.Equal(new[] { "Stop", "Forward 1" }, f.Configuration.Roboy.Frames.Select(fr => fr.Title));
-            Assert.All(Positions(ezb, 10), p => Assert.Equal(50, p));
+            // R5 was moved from D9 to D10 before Move.
+            Func<int[]> ports = () => Positions(ezb, 11).Where((p, i) => i != 9).ToArray();
+            Assert.All(ports(), p => Assert.Equal(50, p));
 
             ezb.Movement.GoForward();
             Thread.Sleep(100);
-            Assert.Equal(step, Positions(ezb, 10));
+            Assert.Equal(step, ports());
             ezb.Movement.GoStop();
             Thread.Sleep(400);
-            Assert.All(Positions(ezb, 10), p => Assert.Equal(50, p));
+            Assert.All(ports(), p => Assert.Equal(50, p));
         }
 
         [Fact]
@@ -136,11 +139,12 @@ namespace EZ_Builder.Tests
             TextBox values = TestBoard.Field<TextBox>(f, "tbValues");
             values.Text = "10, 90";
             TestBoard.Call(f, "btnAdd_Click", null, EventArgs.Empty);
-            values.Text = "20, 80";
-            TestBoard.Call(f, "btnSave_Click", null, EventArgs.Empty);
             values.Text = "20";
             TestBoard.Call(f, "btnAdd_Click", null, EventArgs.Empty);
             Assert.Equal("Give 2 positions, 1-100", TestBoard.Field<Label>(f, "lblStatus").Text);
+            values.Text = "20, 80";
+            TestBoard.Call(f, "btnSave_Click", null, EventArgs.Empty);
+            Assert.Empty(TestBoard.Field<Label>(f, "lblStatus").Text);
             AutoPositionConfigFrame wave = f.Configuration.AutoPositionConfig.Frames.Single();
             Assert.Equal(new[] { 20, 80 }, wave.Values);
 

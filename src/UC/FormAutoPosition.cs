@@ -60,6 +60,7 @@ namespace EZ_Builder.UC
         private AutoPositionConfigFrame typedFrame()
         {
             int[] values = split(this.tbValues.Text).Select(s => { int v; return int.TryParse(s, out v) ? v : -1; }).ToArray();
+            this.lblStatus.Text = string.Empty;
             if (this.tbTitle.Text.Trim() == string.Empty)
                 this.lblStatus.Text = "The frame needs a title";
             else if (values.Length != this.Config.Servos.Length || values.Any(v => v < Servo.SERVO_MIN || v > Servo.SERVO_MAX))

@@ -75,8 +75,6 @@ namespace EZ_Builder.UC
             using (FormRoboyMovementPanelOptions options = new FormRoboyMovementPanelOptions(this.EZB))
             {
                 options.Configuration = ConfigurationTools.DeserializeConfiguration(ConfigurationTools.GetConfigurationXML(copy)).ConfigurationFormList[0];
-                // The dialog's Move plays a frame on the board's Roboy: it takes the ports being edited.
-                this.EZB.Roboy.Config = options.Configuration.Roboy;
                 if (options.ShowDialog() == DialogResult.OK)
                     this.SetConfiguration(options.Configuration);
             }

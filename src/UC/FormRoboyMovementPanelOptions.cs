@@ -216,6 +216,8 @@ namespace EZ_Builder.UC
         {
             AutoPositionConfigFrame m = (AutoPositionConfigFrame)this.cbFrames.SelectedItem;
 
+            // Played on the ports shown on the Servos tab, as Realtime Update does.
+            this._ezb.Roboy.Config = this.getConfiguration().Roboy;
             this._ezb.Roboy.MoveToFrame(m);
         }
 
