@@ -92,7 +92,9 @@ namespace EZ_Builder.UC
                 this._scripts[i] = new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Location = new System.Drawing.Point(70, 40 + i * 60), Size = new System.Drawing.Size(250, 52) };
                 this.Controls.Add(this._scripts[i]);
             }
-            this.lblStatus = this.AddLabel(string.Empty, 120, 8);
+            this.lblStatus = this.AddLabel(string.Empty, 8, 335);
+            this.lblStatus.AutoSize = false;
+            this.lblStatus.Size = new System.Drawing.Size(315, 30);
             this.FormClosed += delegate
             {
                 if (this._executor != null)
@@ -104,7 +106,7 @@ namespace EZ_Builder.UC
                 foreach (TextBox t in this._scripts)
                     t.TextChanged += this.Script_Changed;
             };
-            this.ClientSize = new System.Drawing.Size(330, 345);
+            this.ClientSize = new System.Drawing.Size(330, 380);
         }
     }
 }

@@ -67,8 +67,10 @@ namespace EZ_Builder.UC
             this.tbScript.TextChanged += delegate { typeof(ConfigurationForm).GetField(ButtonFields[this.cbButton.SelectedIndex]).SetValue(this._cf, this.tbScript.Text); };
             this.Controls.Add(this.tbScript);
             this.lblStatus = this.AddLabel(string.Empty, 5, 180);
+            this.lblStatus.AutoSize = false;
+            this.lblStatus.Size = new Size(350, 56);
             this.AddTimer(100, this.timer_Tick);
-            this.ClientSize = new Size(360, 215);
+            this.ClientSize = new Size(360, 245);
         }
 
         public override ConfigurationForm GetConfiguration()
