@@ -88,6 +88,8 @@ namespace EZ_Builder.UC
             this.Controls.Add(this.tbDown);
             this.Controls.Add(this.tbUp);
             this.lblStatus = this.AddLabel(string.Empty, 5, 220);
+            this.lblStatus.AutoSize = false;
+            this.lblStatus.Size = new Size(350, 75);
             this.AddTimer(100, this.timer_Tick);
             this.ClientSize = new Size(360, 300);
         }
