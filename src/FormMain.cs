@@ -1774,9 +1774,10 @@ namespace EZ_Builder
             try
             {
                 WebRequest req = WebRequest.Create("http://www.vendor.example/EZ-Builder/version.txt");
-                WebResponse response = req.GetResponse();
-                StreamReader sreader = new StreamReader(response.GetResponseStream());
-                string ezbVersion = sreader.ReadToEnd(); 
+                string ezbVersion;
+                using (WebResponse response = req.GetResponse())
+                using (StreamReader sreader = new StreamReader(response.GetResponseStream()))
+                    ezbVersion = sreader.ReadToEnd();
 
                 if (Application.ProductVersion != ezbVersion)
                 {

@@ -48,7 +48,9 @@ namespace EZ_Builder
                     Longitude = Convert.ToDecimal(oNode["Longitude"].InnerText, CultureInfo.InvariantCulture);
                     Latitude = Convert.ToDecimal(oNode["Latitude"].InnerText, CultureInfo.InvariantCulture);
                 }
-                IsFound = true;
+                IsFound = oNodes.Count > 0;
+                if (!IsFound)
+                    ErrorTxt = "No match for " + city + ", " + state;
             }
             catch (Exception ex)
             {

@@ -150,6 +150,39 @@ namespace EZ_Builder.Tests
         }
 
         [Fact]
+        public void MyRobotsFindTellsOfACityWithNoResult()
+        {
+            TcpListener geocoder = new TcpListener(IPAddress.Loopback, 0);
+            geocoder.Start();
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)geocoder.LocalEndpoint).Port, true);
+            geocoder.BeginAcceptTcpClient(delegate (IAsyncResult r)
+            {
+                using (TcpClient client = geocoder.EndAcceptTcpClient(r))
+                {
+                    NetworkStream stream = client.GetStream();
+                    stream.Read(new byte[4096], 0, 4096);
+                    byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/xml\r\nContent-Length: 12\r\nConnection: close\r\n\r\n<ResultSet/>");
+                    stream.Write(answer, 0, answer.Length);
+                }
+            }, null);
+            try
+            {
+                FormMyRobots f = new FormMyRobots(ConnectionTests.Boards());
+                TestBoard.Field<TextBox>(f, "tbCity").Text = "Nowhere";
+                TestBoard.Field<TextBox>(f, "tbState").Text = "ZZ";
+                TestBoard.Call(f, "btnFind_Click", null, EventArgs.Empty);
+
+                Assert.Equal("No match for Nowhere, ZZ", TestBoard.Field<TextBox>(f, "tbStatus").Text);
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+                geocoder.Stop();
+            }
+        }
+
+        [Fact]
         public void CloudSaveThenOpenGivesTheProjectBack()
         {
             string user = Common.GetRegistryEntry(Constants.RegistryKeys.EZCloudUsername, string.Empty);

@@ -158,23 +158,25 @@ namespace EZ_Builder.UC
 
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            FormPromptText fpt = new FormPromptText("Enter new frame name:");
-            if (fpt.ShowDialog() != DialogResult.OK)
-                return;
+            using (FormPromptText fpt = new FormPromptText("Enter new frame name:"))
+            {
+                if (fpt.ShowDialog() != DialogResult.OK)
+                    return;
 
-            // Blank names are rejected, but the stored Title keeps the untrimmed text.
-            if (fpt.GetText.Trim() == string.Empty)
-                return;
+                // Blank names are rejected, but the stored Title keeps the untrimmed text.
+                if (fpt.GetText.Trim() == string.Empty)
+                    return;
 
-            AutoPositionConfigFrame apc = new AutoPositionConfigFrame();
-            apc.Deletable = true;
-            apc.Title = fpt.GetText;
-            AutoPositionConfigFrame xapc = (AutoPositionConfigFrame)this.cbFrames.SelectedItem;
-            // The new frame starts from the positions of the frame currently selected.
-            apc.Values = xapc.Values;
+                AutoPositionConfigFrame apc = new AutoPositionConfigFrame();
+                apc.Deletable = true;
+                apc.Title = fpt.GetText;
+                AutoPositionConfigFrame xapc = (AutoPositionConfigFrame)this.cbFrames.SelectedItem;
+                // The new frame starts from the positions of the frame currently selected.
+                apc.Values = xapc.Values;
 
-            this.cbFrames.Items.Add(apc);
-            this.cbFrames.SelectedIndex = this.cbFrames.Items.Count - 1;
+                this.cbFrames.Items.Add(apc);
+                this.cbFrames.SelectedIndex = this.cbFrames.Items.Count - 1;
+            }
         }
 
         private void cbPositions_SelectedIndexChanged(object sender, EventArgs e)

@@ -141,9 +141,9 @@ namespace EZ_Builder.Config.v1
         public int SabertoothSerialLeftReverse = 1;
         public int SabertoothSerialRightForward = 255;
         public int SabertoothSerialRightReverse = 128;
-        public int SabertoothSerialLeftWheelTurnRight = 1;
+        public int SabertoothSerialLeftWheelTurnRight = 127;
         public int SabertoothSerialRightWheelTurnRight = 128;
-        public int SabertoothSerialLeftWheelTurnLeft = 127;
+        public int SabertoothSerialLeftWheelTurnLeft = 1;
         public int SabertoothSerialRightWheelTurnLeft = 255;
         public int CollisionDetectionValue = 30;
         public int ADCReadIntervalMs = 500;
