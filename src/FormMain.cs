@@ -480,7 +480,7 @@ namespace EZ_Builder
         /// <summary>
         /// Unlike closeControls, these windows are closed but not disposed here.
         /// </summary>
-        private void closeFromByType(params Type[] formTypes)
+        private void closeFormByType(params Type[] formTypes)
         {
             foreach (Form form in getMasterForms())
             {
@@ -1729,9 +1729,7 @@ namespace EZ_Builder
             UC.FormCameraDevice f = new UC.FormCameraDevice(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            // string.Format with no arguments returns the text unchanged, as long as the text
-            // holds no braces.
-            cf.Title = string.Format("Camera", new object[] { });
+            cf.Title = "Camera";
             f.Configuration = cf;
 
             f.StartPosition = FormStartPosition.WindowsDefaultLocation;
@@ -1752,7 +1750,7 @@ namespace EZ_Builder
             UC.FormCameraSnapshot f = new UC.FormCameraSnapshot(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Camera Snapshot", new object[] { });
+            cf.Title = "Camera Snapshot";
             // The snapshot control starts paused.
             cf.Paused = true;
             f.Configuration = cf;
@@ -1823,7 +1821,7 @@ namespace EZ_Builder
             UC.FormHTTPServer f = new UC.FormHTTPServer(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("HTTP Server", new object[] { });
+            cf.Title = "HTTP Server";
             f.Configuration = cf;
 
             f.StartPosition = FormStartPosition.WindowsDefaultLocation;
@@ -1844,7 +1842,7 @@ namespace EZ_Builder
             UC.FormFloorMap f = new UC.FormFloorMap(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Floor Map", new object[] { });
+            cf.Title = "Floor Map";
             f.Configuration = cf;
 
             f.StartPosition = FormStartPosition.WindowsDefaultLocation;
@@ -1910,7 +1908,7 @@ namespace EZ_Builder
             UC.FormSoundMovement f = new UC.FormSoundMovement(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Sound Movement", new object[] { });
+            cf.Title = "Sound Movement";
             f.Configuration = cf;
 
             f.StartPosition = FormStartPosition.WindowsDefaultLocation;
@@ -1931,7 +1929,7 @@ namespace EZ_Builder
             UC.FormScriptConsole f = new UC.FormScriptConsole(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Script Console", new object[] { });
+            cf.Title = "Script Console";
             f.Configuration = cf;
 
             f.StartPosition = FormStartPosition.WindowsDefaultLocation;
@@ -1963,7 +1961,7 @@ namespace EZ_Builder
             UC.FormBenchmark f = new UC.FormBenchmark(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Benchmark", new object[] { });
+            cf.Title = "Benchmark";
             f.Configuration = cf;
 
             f.StartPosition = FormStartPosition.WindowsDefaultLocation;
@@ -1992,7 +1990,7 @@ namespace EZ_Builder
             UC.FormDesktopSize f = new FormDesktopSize();
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Desktop Size", new object[] { });
+            cf.Title = "Desktop Size";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2005,7 +2003,7 @@ namespace EZ_Builder
             UC.FormServoAutoRelease f = new UC.FormServoAutoRelease(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Auto Release", new object[] { });
+            cf.Title = "Auto Release";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2026,7 +2024,7 @@ namespace EZ_Builder
             UC.FormSureDualAxisCompass f = new UC.FormSureDualAxisCompass(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Compass", new object[] { });
+            cf.Title = "Compass";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2047,7 +2045,7 @@ namespace EZ_Builder
             UC.FormBV4615 f = new UC.FormBV4615(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("BV4615", new object[] { });
+            cf.Title = "BV4615";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2125,7 +2123,7 @@ namespace EZ_Builder
             UC.FormBV4113MovementPanel f = new UC.FormBV4113MovementPanel(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("BV4113", new object[] { });
+            cf.Title = "BV4113";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2138,7 +2136,7 @@ namespace EZ_Builder
             UC.FormRecorder f = new UC.FormRecorder(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Recorder", new object[] { });
+            cf.Title = "Recorder";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2152,7 +2150,7 @@ namespace EZ_Builder
             UC.FormWiiRemote f = new UC.FormWiiRemote(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Wii Remote", new object[] { });
+            cf.Title = "Wii Remote";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2173,7 +2171,7 @@ namespace EZ_Builder
             UC.FormMMA7455 f = new UC.FormMMA7455(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("MMA7455", new object[] { });
+            cf.Title = "MMA7455";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2194,7 +2192,7 @@ namespace EZ_Builder
             UC.FormSpeechSettings f = new UC.FormSpeechSettings(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Speech Settings", new object[] { });
+            cf.Title = "Speech Settings";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2215,7 +2213,7 @@ namespace EZ_Builder
             UC.FormConfiguration f = new UC.FormConfiguration(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Configuration", new object[] { });
+            cf.Title = "Configuration";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2229,7 +2227,7 @@ namespace EZ_Builder
             UC.FormServoRelative f = new UC.FormServoRelative(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Relative Servo", new object[] { });
+            cf.Title = "Relative Servo";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2250,7 +2248,7 @@ namespace EZ_Builder
             UC.FormTCPClients f = new UC.FormTCPClients(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("TCP Clients", new object[] { });
+            cf.Title = "TCP Clients";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2270,7 +2268,7 @@ namespace EZ_Builder
             UC.FormDroneMovementPanel f = new UC.FormDroneMovementPanel(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("AR Drone", new object[] { });
+            cf.Title = "AR Drone";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2289,7 +2287,7 @@ namespace EZ_Builder
             UC.FormBrookstoneRoverMovementPanel f = new UC.FormBrookstoneRoverMovementPanel(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Brookstone Rover", new object[] { });
+            cf.Title = "Brookstone Rover";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2302,7 +2300,7 @@ namespace EZ_Builder
             UC.FormServoPad f = new UC.FormServoPad(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Servo Pad", new object[] { });
+            cf.Title = "Servo Pad";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2325,7 +2323,7 @@ namespace EZ_Builder
             UC.FormMovementPad f = new UC.FormMovementPad(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("Movement Pad", new object[] { });
+            cf.Title = "Movement Pad";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2338,7 +2336,7 @@ namespace EZ_Builder
             UC.FormVBScript f = new UC.FormVBScript(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("VB Script", new object[] { });
+            cf.Title = "VB Script";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
@@ -2406,7 +2404,7 @@ namespace EZ_Builder
             UC.FormPWM f = new UC.FormPWM(_ezbList);
 
             ConfigurationForm cf = new ConfigurationForm();
-            cf.Title = string.Format("PWM", new object[] { });
+            cf.Title = "PWM";
             f.Configuration = cf;
 
             f.MdiParent = (this.IsMdiContainer) ? this : null;
