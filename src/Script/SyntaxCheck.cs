@@ -214,8 +214,6 @@ namespace EZ_Builder.Script
                     //We found our syntax error. Exit the loop.
                     break;
                 }
-                else
-                    continue;
             }
 
             return finalResult;
@@ -270,8 +268,7 @@ namespace EZ_Builder.Script
         }
 
         /// <summary>
-        /// The position must lie within the servo limits defined by EZ_B.Servo, cast to int for the
-        /// range check.
+        /// The position must lie within the servo limits defined by EZ_B.Servo.
         /// </summary>
         private static string verifyServo(Command command)
         {
@@ -290,7 +287,7 @@ namespace EZ_Builder.Script
             try
             {
                 Helper.GetNumberBetweenRange(command.Params[1], 
-                    (int)EZ_B.Servo.SERVO_MIN, (int)EZ_B.Servo.SERVO_MAX);
+                    EZ_B.Servo.SERVO_MIN, EZ_B.Servo.SERVO_MAX);
             }
             catch
             {
@@ -318,7 +315,7 @@ namespace EZ_Builder.Script
             try
             {
                 Helper.GetNumberBetweenRange(command.Params[1],
-                    (int)EZ_B.PWM.PWM_MIN, (int)EZ_B.PWM.PWM_MAX);
+                    EZ_B.PWM.PWM_MIN, EZ_B.PWM.PWM_MAX);
             }
             catch
             {
@@ -351,7 +348,7 @@ namespace EZ_Builder.Script
             try
             {
                 Helper.GetNumberBetweenRange(command.Params[1], 
-                    (int)EZ_B.Servo.SERVO_SPEED_FASTEST, (int)EZ_B.Servo.SERVO_SPEED_SLOWEST);
+                    EZ_B.Servo.SERVO_SPEED_FASTEST, EZ_B.Servo.SERVO_SPEED_SLOWEST);
             }
             catch
             {
@@ -382,7 +379,7 @@ namespace EZ_Builder.Script
             try
             {
                 Helper.GetNumberBetweenRange(command.Params[1],
-                    (int)EZ_B.Servo.SERVO_MIN, (int)EZ_B.Servo.SERVO_MAX);
+                    EZ_B.Servo.SERVO_MIN, EZ_B.Servo.SERVO_MAX);
             }
             catch
             {
@@ -410,7 +407,7 @@ namespace EZ_Builder.Script
             try
             {
                 Helper.GetNumberBetweenRange(command.Params[1],
-                    (int)EZ_B.Servo.SERVO_MIN, (int)EZ_B.Servo.SERVO_MAX);
+                    EZ_B.Servo.SERVO_MIN, EZ_B.Servo.SERVO_MAX);
             }
             catch
             {
@@ -442,7 +439,7 @@ namespace EZ_Builder.Script
             try
             {
                 Helper.GetNumberBetweenRange(command.Params[1],
-                    (int)EZ_B.Servo.SERVO_MIN, (int)EZ_B.Servo.SERVO_MAX);
+                    EZ_B.Servo.SERVO_MIN, EZ_B.Servo.SERVO_MAX);
             }
             catch
             {
@@ -452,7 +449,7 @@ namespace EZ_Builder.Script
             try
             {
                 Helper.GetNumberBetweenRange(command.Params[2],
-                    (int)EZ_B.Servo.SERVO_MIN, (int)EZ_B.Servo.SERVO_MAX);
+                    EZ_B.Servo.SERVO_MIN, EZ_B.Servo.SERVO_MAX);
             }
             catch
             {
@@ -479,7 +476,7 @@ namespace EZ_Builder.Script
             try
             {
                 Helper.GetNumberBetweenRange(command.Params[1],
-                    (int)EZ_B.Servo.SERVO_SPEED_FASTEST, (int)EZ_B.Servo.SERVO_SPEED_SLOWEST);
+                    EZ_B.Servo.SERVO_SPEED_FASTEST, EZ_B.Servo.SERVO_SPEED_SLOWEST);
             }
             catch
             {
@@ -489,7 +486,7 @@ namespace EZ_Builder.Script
             try
             {
                 Helper.GetNumberBetweenRange(command.Params[2],
-                    (int)EZ_B.Servo.SERVO_SPEED_FASTEST, (int)EZ_B.Servo.SERVO_SPEED_SLOWEST);
+                    EZ_B.Servo.SERVO_SPEED_FASTEST, EZ_B.Servo.SERVO_SPEED_SLOWEST);
             }
             catch
             {
@@ -736,7 +733,7 @@ namespace EZ_Builder.Script
 
             try
             {
-                Helper.GetNumberBetweenRange(command.Params[2], (int)EZ_B.Servo.SERVO_MIN, (int)EZ_B.Servo.SERVO_MAX);
+                Helper.GetNumberBetweenRange(command.Params[2], EZ_B.Servo.SERVO_MIN, EZ_B.Servo.SERVO_MAX);
             }
             catch
             {
@@ -802,7 +799,7 @@ namespace EZ_Builder.Script
 
             try
             {
-                Helper.GetNumberBetweenRange(command.Params[3], 0, (int)EZ_B.HC_SR04.MAX_VALUE);
+                Helper.GetNumberBetweenRange(command.Params[3], 0, EZ_B.HC_SR04.MAX_VALUE);
             }
             catch
             {
@@ -1454,7 +1451,7 @@ namespace EZ_Builder.Script
             // Spaces are checked before the label search, so a name with spaces gets this message
             // and never reaches "does not exist".
             if (finding.Contains(" "))
-                return string.Format("Label can not contain spaces in the name. Use _ underscores or - dashes to simulate spaces");
+                return "Label can not contain spaces in the name. Use _ underscores or - dashes to simulate spaces";
 
             //Verify that the label they are looking for exists
             foreach (Command findCommand in commands)
@@ -1481,10 +1478,8 @@ namespace EZ_Builder.Script
                 return string.Format("This command requires a label name. You passed {0} parameters.",
                     command.Params.Count);
 
-            string finding = command.Params[0];
-
-            if (finding.Contains(" "))
-                return string.Format("Label can not contain spaces in the name. Use _ underscores or - dashes to simulate spaces");
+            if (command.Params[0].Contains(" "))
+                return "Label can not contain spaces in the name. Use _ underscores or - dashes to simulate spaces";
 
             return string.Empty;
         }
