@@ -96,8 +96,7 @@ namespace EZ_Builder.UC
                 string hostName = Dns.GetHostName();
                 this.lblInfo.Text = string.Empty;
                 this.lblInfo.Text = this.lblInfo.Text + "Hostname: " + hostName + Environment.NewLine;
-                Label lblInfo = this.lblInfo;
-                lblInfo.Text = lblInfo.Text + "Port: " + this._cf.HttpServerPort + Environment.NewLine;
+                this.lblInfo.Text = this.lblInfo.Text + "Port: " + this._cf.HttpServerPort + Environment.NewLine;
                 foreach (IPAddress address in Dns.GetHostEntry(hostName).AddressList)
                 {
                     if (address.AddressFamily == AddressFamily.InterNetwork)
@@ -110,12 +109,11 @@ namespace EZ_Builder.UC
                 WebRequest request = WebRequest.Create("http://www.vendor.example/WhereAmI.aspx");
                 using (WebResponse response = request.GetResponse())
                 {
-                    string oStreamReader = new StreamReader(response.GetResponseStream()).ReadToEnd();
+                    string remoteAddress = new StreamReader(response.GetResponseStream()).ReadToEnd();
                     // The Remote line appears only when the service returns a non-empty body.
-                    if (oStreamReader != string.Empty)
+                    if (remoteAddress != string.Empty)
                     {
-                        Label remoteLabel = this.lblInfo;
-                        remoteLabel.Text = remoteLabel.Text + "Remote: " + oStreamReader + Environment.NewLine;
+                        this.lblInfo.Text = this.lblInfo.Text + "Remote: " + remoteAddress + Environment.NewLine;
                     }
                 }
             }

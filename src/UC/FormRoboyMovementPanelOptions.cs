@@ -170,9 +170,9 @@ namespace EZ_Builder.UC
                 AutoPositionConfigFrame apc = new AutoPositionConfigFrame();
                 apc.Deletable = true;
                 apc.Title = fpt.GetText;
-                AutoPositionConfigFrame xapc = (AutoPositionConfigFrame)this.cbFrames.SelectedItem;
+                AutoPositionConfigFrame selectedFrame = (AutoPositionConfigFrame)this.cbFrames.SelectedItem;
                 // The new frame starts from the positions of the frame currently selected.
-                apc.Values = xapc.Values;
+                apc.Values = selectedFrame.Values;
 
                 this.cbFrames.Items.Add(apc);
                 this.cbFrames.SelectedIndex = this.cbFrames.Items.Count - 1;
