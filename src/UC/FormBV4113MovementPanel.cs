@@ -22,7 +22,7 @@ namespace EZ_Builder.UC
             : base(ezb)
         {
             this.InitializeComponent();
-            this.HelpID = 0x3c;
+            this.HelpID = 60;
         }
 
         private void Movement_OnMovement(Movement.MovementDirectionEnum direction, byte speed)

@@ -26,7 +26,7 @@ namespace EZ_Builder.UC
             : base(ezb)
         {
             this.InitializeComponent();
-            this.HelpID = 0x29;
+            this.HelpID = 41;
             this.btnClear_Click(null, EventArgs.Empty);
         }
 

@@ -19,7 +19,7 @@ namespace EZ_Builder.UC
             : base(ezb)
         {
             this.InitializeComponent();
-            this.HelpID = 0x2c;
+            this.HelpID = 44;
         }
 
         private void Movement_OnMovement(Movement.MovementDirectionEnum direction, byte speed)

@@ -31,7 +31,7 @@ namespace EZ_Builder.UC
             // one element.
             this._httpServer = new HTTPDServer(this._ezb[0]);
             this.InitializeComponent();
-            this.HelpID = 0x30;
+            this.HelpID = 48;
         }
 
         private void button2_Click(object sender, EventArgs e)
@@ -152,28 +152,28 @@ namespace EZ_Builder.UC
             this.btnStartStop = new Button();
             this.lblInfo = new Label();
             base.SuspendLayout();
-            this.button2.Location = new Point(3, 0x4c);
+            this.button2.Location = new Point(3, 76);
             this.button2.Name = "button2";
-            this.button2.Size = new Size(0x3f, 0x17);
+            this.button2.Size = new Size(63, 23);
             this.button2.TabIndex = 4;
             this.button2.Text = "Config";
             this.button2.UseVisualStyleBackColor = true;
             this.button2.Click += new EventHandler(this.button2_Click);
-            this.btnStartStop.Location = new Point(0x48, 0x4c);
+            this.btnStartStop.Location = new Point(72, 76);
             this.btnStartStop.Name = "btnStartStop";
-            this.btnStartStop.Size = new Size(0x4b, 0x17);
+            this.btnStartStop.Size = new Size(75, 23);
             this.btnStartStop.TabIndex = 9;
             this.btnStartStop.Text = "Start";
             this.btnStartStop.UseVisualStyleBackColor = true;
             this.btnStartStop.Click += new EventHandler(this.btnStartStop_Click);
             this.lblInfo.Location = new Point(5, 6);
             this.lblInfo.Name = "lblInfo";
-            this.lblInfo.Size = new Size(0x8e, 0x43);
+            this.lblInfo.Size = new Size(142, 67);
             this.lblInfo.TabIndex = 10;
             this.lblInfo.Text = "label1";
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(150, 0x66);
+            base.ClientSize = new Size(150, 102);
             base.Controls.Add(this.lblInfo);
             base.Controls.Add(this.btnStartStop);
             base.Controls.Add(this.button2);

@@ -22,7 +22,7 @@ namespace EZ_Builder.UC
             : base(ezb)
         {
             this.InitializeComponent();
-            this.HelpID = 0x11;
+            this.HelpID = 17;
         }
 
         private void Movement_OnMovement(Movement.MovementDirectionEnum direction, byte speed)

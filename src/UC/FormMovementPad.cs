@@ -20,7 +20,7 @@ namespace EZ_Builder.UC
             : base(ezb)
         {
             this.InitializeComponent();
-            this.HelpID = 0x3f;
+            this.HelpID = 63;
         }
 
         /// <summary>The direction of a point on a pad of the given size.</summary>

@@ -24,7 +24,7 @@ namespace EZ_Builder.UC
             : base(ezb)
         {
             this.InitializeComponent();
-            this.HelpID = 0x2e;
+            this.HelpID = 46;
         }
 
         private string[] Scripts

@@ -27,7 +27,7 @@ namespace EZ_Builder.UC
             : base(ezb)
         {
             this.InitializeComponent();
-            this.HelpID = 0x22;
+            this.HelpID = 34;
         }
 
         /// <summary>Sends the bytes to a Roomba on the window's port and baud.</summary>

@@ -27,7 +27,7 @@ namespace EZ_Builder.UC
             : base(ezb)
         {
             this.InitializeComponent();
-            this.HelpID = 0x23;
+            this.HelpID = 35;
         }
 
         /// <summary>Sends the notes, each lengthMs long, as song 0 and plays it.</summary>

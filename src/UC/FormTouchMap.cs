@@ -28,7 +28,7 @@ namespace EZ_Builder.UC
             : base(ezb)
         {
             this.InitializeComponent();
-            this.HelpID = 0x40;
+            this.HelpID = 64;
             this._position = new PointF(this.pbMap.Width / 2, this.pbMap.Height / 2);
         }
 
