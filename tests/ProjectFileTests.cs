@@ -56,7 +56,7 @@ namespace EZ_Builder.Tests
             return main.MdiChildren.Select(f => ((FormMaster)f).Configuration.FormType.ToString()).OrderBy(t => t).ToArray();
         }
 
-        // Also the Notepad's and the Board Image's jobs.
+        // The Notepad's text and the Board Image window come back as well.
         [Fact]
         public void SaveAndOpenBringTheSameWindowsAndWallpaperBack()
         {

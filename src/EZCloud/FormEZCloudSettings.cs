@@ -40,7 +40,7 @@ namespace EZ_Builder.EZCloud
             this.DialogResult = DialogResult.OK;
         }
 
-        /// <summary>Adds a row of label and text box, and the OK and Cancel buttons, shared by the cloud dialogs.</summary>
+        /// <summary>Adds a row of label and text box; it and AddButtons are shared by the cloud dialogs.</summary>
         internal static TextBox AddRow(Form form, string label, int y)
         {
             Label l = new Label();

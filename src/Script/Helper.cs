@@ -4,8 +4,8 @@ using EZ_B;
 namespace EZ_Builder.Script
 {
     /// <summary>
-    /// Parses one script parameter each. Every Get… returns the parsed value, or throws an
-    /// ArgumentException when the text is not one. Double quotes around a value are ignored.
+    /// Parses one script parameter each. Every Get… returns the parsed value, or throws when the
+    /// text is not one. Double quotes around a value are ignored.
     /// </summary>
     public static class Helper
     {

@@ -167,7 +167,7 @@ namespace EZ_Builder.UC
             this.lblStatus = this.AddLabel(string.Empty, 165, 145);
             this.ClientSize = new System.Drawing.Size(345, 175);
             this.Name = "FormSoundScript";
-            this.FormClosed += new FormClosedEventHandler(delegate { this.btnStop_Click(this, EventArgs.Empty); });
+            this.FormClosed += delegate { this.btnStop_Click(this, EventArgs.Empty); };
         }
     }
 }
