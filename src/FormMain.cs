@@ -168,15 +168,15 @@ namespace EZ_Builder
 
             ResourceSet resourceSet = Examples.ResourceManager.GetResourceSet(CultureInfo.CurrentCulture, true, true);
 
-            IDictionaryEnumerator wpEnumerator = resourceSet.GetEnumerator();
+            IDictionaryEnumerator resourceEnumerator = resourceSet.GetEnumerator();
 
             List<string> samples = new List<string>();
             string sampleName;
 
 
-            while (wpEnumerator.MoveNext())
+            while (resourceEnumerator.MoveNext())
             {
-                sampleName = wpEnumerator.Key.ToString().Replace("___", " - ").Replace("_", " ");
+                sampleName = resourceEnumerator.Key.ToString().Replace("___", " - ").Replace("_", " ");
                 samples.Add(sampleName);
             }
 
@@ -213,19 +213,19 @@ namespace EZ_Builder
             {
                 ResourceSet resourceSet = Examples.ResourceManager.GetResourceSet(CultureInfo.CurrentCulture, true, true);
 
-                IDictionaryEnumerator wpEnumerator = resourceSet.GetEnumerator();
+                IDictionaryEnumerator resourceEnumerator = resourceSet.GetEnumerator();
 
-                while (wpEnumerator.MoveNext())
+                while (resourceEnumerator.MoveNext())
                 {
                     // The current project is closed only once a matching key is found. If the name
                     // does not match, the open project stays as it is.
-                    if (sampleName == wpEnumerator.Key.ToString())
+                    if (sampleName == resourceEnumerator.Key.ToString())
                     {
                         newProject();
 
                         // Examples are stored as byte arrays and decoded as ASCII text before
                         // parsing.
-                        Configuration c = ConfigurationTools.DeserializeConfiguration(ASCIIEncoding.ASCII.GetString((byte[])wpEnumerator.Value));
+                        Configuration c = ConfigurationTools.DeserializeConfiguration(ASCIIEncoding.ASCII.GetString((byte[])resourceEnumerator.Value));
                         // The made-up name "Example - <key>.ezb" becomes _filename and appears in
                         // the title.
                         setupProject(c, "Example - " + sampleName + ".ezb");
