@@ -9,8 +9,8 @@ namespace EZ_Builder
 {
     /// <summary>
     /// The About window: the program's title and version. Shown at startup and from Help, and
-    /// each time it plays the startup sound if the StartupSound setting is "1" (a missing value counts as "1", as in
-    /// FormMain's menu).
+    /// each time it plays the startup sound if the StartupSound setting is "1" (a missing value
+    /// counts as "1", as in FormMain's menu).
     /// </summary>
     public class FormIntro : Form
     {
